@@ -1,0 +1,9 @@
+namespace FenviLix.Models
+{
+    /// <summary>
+    /// Helper class for download/save file operations
+    /// </summary>
+    public class DownloadHelper
+    {
+    }
+}
