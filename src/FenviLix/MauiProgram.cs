@@ -1,3 +1,5 @@
+using FenviLix.Services;
+using FenviLix.Services.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace FenviLix
@@ -9,6 +11,14 @@ namespace FenviLix
             var builder = MauiApp.CreateBuilder();
             builder.UseMauiApp<App>();
             builder.Services.AddMauiBlazorWebView();
+
+            // One session per user of the desktop app: the state and the services that read it are singletons.
+            builder.Services.AddSingleton<HttpClient>();
+            builder.Services.AddSingleton<AppState>();
+            builder.Services.AddSingleton<IAuthService, AuthService>();
+            builder.Services.AddSingleton<AppService>();
+            builder.Services.AddSingleton<IAppService>(sp => sp.GetRequiredService<AppService>());
+            builder.Services.AddSingleton<PopupService>();
 
             return builder.Build();
         }

@@ -1,0 +1,6 @@
+namespace FenviLix.Services
+{
+    public interface IAppService
+    {
+    }
+}

@@ -1,0 +1,67 @@
+using System.Net;
+using System.Text.Json;
+using FenviLix.Services;
+using FenviLix.Views;
+using Microsoft.AspNetCore.Components;
+
+namespace FenviLix.Tests;
+
+public class LoginTests : IClassFixture<CssApiServer>
+{
+    readonly CssApiServer server;
+    public LoginTests(CssApiServer server) => this.server = server;
+
+    [Fact]
+    public async Task Standard_login_fills_AppState_and_AppService_sends_with_its_token()
+    {
+        var (state, api) = await server.SignIn();
+        Assert.Equal(server.Url, state.BaseUrl);
+        Assert.Equal("17882", state.EmpID);
+        Assert.NotNull(state.Token);
+        Assert.Equal("No", state.Manifest.BackupManagerComponent);
+        var count = await api.SendRequest<JsonDocument>("/CSSAPI/v2/vw_Contracts_All/Get", HttpMethod.Post,
+            new { Fields = new[] { new { Attribute = "COUNT", Alias = "COUNT" } }, Length = 1 });
+        Assert.Equal(3, count.RootElement[0].GetProperty("COUNT").GetInt32());
+    }
+
+    [Fact]
+    public async Task Wrong_password_or_unreachable_server_gives_no_token_and_no_session()
+    {
+        var (state, _) = await server.SignIn("jdoe", "wrong");
+        Assert.Null(state.Token);
+        state.Login();
+        Assert.False(state.IsLoggedIn);
+        var anonymous = await new HttpClient().PostAsync(server.Url + "/CSSAPI/v2/vw_Contracts_All/Get", new StringContent("{}"));
+        Assert.Equal(HttpStatusCode.Unauthorized, anonymous.StatusCode);
+
+        var auth = new AuthService(new HttpClient(), state);
+        var manifest = await auth.GetManifestAsync("http://127.0.0.1:9");
+        Assert.Null(await auth.GetAuthTokenAsync(manifest.ApiUrl, "password", "jdoe", "Contracts#1", "stored-proc", null));
+    }
+
+    class Navigation : NavigationManager
+    {
+        public TaskCompletionSource<string> Target = new();
+        public Navigation() => Initialize("http://app/", "http://app/login");
+        protected override void NavigateToCore(string uri, bool forceLoad) => Target.TrySetResult(uri);
+    }
+
+    [Fact]
+    public async Task Sso_popup_returns_to_login_with_an_AuthId_that_buys_one_token()
+    {
+        _ = new App();
+        var nav = new Navigation();
+        var popup = new ModalPopup(server.Url, nav);
+        new PopupService().ShowPopup(popup);
+        var target = new Uri(new Uri("http://app/"), await nav.Target.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        Assert.False(popup.IsOpen);
+        Assert.Equal("/login", target.AbsolutePath);
+        var query = System.Web.HttpUtility.ParseQueryString(target.Query);
+
+        var state = new AppState();
+        var auth = new AuthService(new HttpClient(), state);
+        Assert.NotNull(await auth.GetAuthTokenAsync(server.Url, "csscustomfp", query["UserName"], null, "stored-proc", query["AuthId"]));
+        Assert.Equal("17882", state.EmpID);
+        Assert.Null(await auth.GetAuthTokenAsync(server.Url, "csscustomfp", query["UserName"], null, "stored-proc", query["AuthId"]));
+    }
+}
