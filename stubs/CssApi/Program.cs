@@ -14,6 +14,7 @@ var app = builder.Build();
 
 app.MapSignIn();
 app.MapViews();
+app.MapAttachments();
 
 app.Run();
 
