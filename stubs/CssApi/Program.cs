@@ -15,6 +15,7 @@ var app = builder.Build();
 app.MapSignIn();
 app.MapViews();
 app.MapAttachments();
+app.MapProcedures();
 
 app.Run();
 
