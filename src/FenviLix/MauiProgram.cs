@@ -1,3 +1,6 @@
+using FenviLix.Platforms.Windows;
+using FenviLix.Platforms.Windows.Picker;
+using FenviLix.Service;
 using FenviLix.Services;
 using FenviLix.Services.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
@@ -19,6 +22,9 @@ namespace FenviLix
             builder.Services.AddSingleton<AppService>();
             builder.Services.AddSingleton<IAppService>(sp => sp.GetRequiredService<AppService>());
             builder.Services.AddSingleton<PopupService>();
+            builder.Services.AddSingleton<IFilePickerService, FilePickerService>();
+            builder.Services.AddSingleton<IFileSaver, WindowsFileSaver>();
+            builder.Services.AddSingleton<FilePickerLauncherService>();
 
             return builder.Build();
         }

@@ -1,0 +1,7 @@
+namespace FenviLix.Service
+{
+    public interface IFileSaver
+    {
+        Task<string?> SaveFile(string fileName, byte[] fileBytes);
+    }
+}
