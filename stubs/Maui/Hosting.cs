@@ -27,6 +27,7 @@ namespace Microsoft.Maui.Hosting
         {
             if (string.IsNullOrEmpty(web.Configuration["urls"]))
                 web.WebHost.UseUrls("http://127.0.0.1:5000");
+            web.WebHost.UseStaticWebAssets();
             return new MauiApp(web.Build());
         }
     }

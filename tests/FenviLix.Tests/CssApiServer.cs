@@ -1,5 +1,8 @@
+using System.Runtime.CompilerServices;
 using FenviLix.Services;
+using FenviLix.Services.Interfaces;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace FenviLix.Tests;
 
@@ -23,4 +26,34 @@ public class CssApiServer : WebApplicationFactory<Program>
         await auth.GetAuthTokenAsync(manifest.ApiUrl, "password", user, password, "stored-proc", null);
         return (state, new AppService(new HttpClient(), state));
     }
+
+    // Waits until a condition that no render announces (a navigation, a file) holds.
+    public static async Task Eventually(Func<bool> condition)
+    {
+        for (var i = 0; !condition(); i++)
+        {
+            Assert.True(i < 200, "condition not met within 10 s");
+            await Task.Delay(50);
+        }
+    }
+
+    // The services the pages inject, as MauiProgram registers them, over the given session.
+    public static void AddServices(BunitContext ctx, AppState state)
+    {
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddSingleton(new HttpClient());
+        ctx.Services.AddSingleton(state);
+        ctx.Services.AddSingleton<IAuthService, AuthService>();
+        ctx.Services.AddSingleton<AppService>();
+        ctx.Services.AddSingleton<IAppService>(sp => sp.GetRequiredService<AppService>());
+        ctx.Services.AddSingleton<PopupService>();
+    }
+}
+
+static class TestEnvironment
+{
+    // The app data folder (SecureStorage, logs) of a test run is a temporary one, not the user's.
+    [ModuleInitializer]
+    internal static void Initialize() =>
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("fenvilix-data").FullName);
 }

@@ -1,8 +1,11 @@
 using System.Net;
 using System.Text.Json;
+using FenviLix.Page;
 using FenviLix.Services;
+using Microsoft.Maui.Storage;
 using FenviLix.Views;
 using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace FenviLix.Tests;
 
@@ -22,6 +25,54 @@ public class LoginTests : IClassFixture<CssApiServer>
         var count = await api.SendRequest<JsonDocument>("/CSSAPI/v2/vw_Contracts_All/Get", HttpMethod.Post,
             new { Fields = new[] { new { Attribute = "COUNT", Alias = "COUNT" } }, Length = 1 });
         Assert.Equal(3, count.RootElement[0].GetProperty("COUNT").GetInt32());
+    }
+
+    static IRenderedComponent<Login> Submit(BunitContext ctx, params string[] values)
+    {
+        var page = ctx.Render<Login>();
+        var inputs = page.FindAll("form input.e-input");
+        for (var i = 0; i < values.Length; i++) inputs[i].Change(values[i]);
+        page.Find("form").Submit();
+        return page;
+    }
+
+    [Fact]
+    public async Task Login_page_signs_in_and_remembers_the_url_and_user()
+    {
+        using var ctx = new BunitContext();
+        var state = new AppState();
+        CssApiServer.AddServices(ctx, state);
+        var nav = ctx.Services.GetRequiredService<NavigationManager>();
+        var page = ctx.Render<Login>();
+        page.Find("input[type=checkbox]").Change(true);
+        var inputs = page.FindAll("form input.e-input");
+        inputs[0].Change(server.Url);
+        inputs[1].Change("asmith");
+        inputs[2].Change("Vendors#2");
+        page.Find("form").Submit();
+        await CssApiServer.Eventually(() => nav.Uri.EndsWith("/data-assistance"));
+        Assert.True(state.IsLoggedIn);
+        Assert.Equal("20451", state.EmpID);
+        Assert.Equal("asmith", await SecureStorage.GetAsync("login_username"));
+
+        var again = ctx.Render<Login>();
+        Assert.Equal(new[] { server.Url, "asmith", "" }, again.FindAll("form input.e-input").Select(i => i.GetAttribute("value") ?? ""));
+        Assert.True(again.Find("input[type=checkbox]").HasAttribute("checked"));
+    }
+
+    [Fact]
+    public void Login_page_shows_the_error_dialog_or_the_validation_messages()
+    {
+        using var ctx = new BunitContext();
+        CssApiServer.AddServices(ctx, new AppState());
+        var nav = ctx.Services.GetRequiredService<NavigationManager>();
+        var page = Submit(ctx, server.Url, "jdoe", "wrong");
+        page.WaitForAssertion(() => Assert.Contains("The password is incorrect", page.Find(".e-dialog").TextContent), TimeSpan.FromSeconds(10));
+        Assert.EndsWith("/", nav.Uri);
+
+        var empty = Submit(ctx, server.Url, "");
+        Assert.Contains("Username is required", empty.Find(".validation-errors").TextContent);
+        Assert.Empty(empty.FindAll(".e-dialog"));
     }
 
     [Fact]

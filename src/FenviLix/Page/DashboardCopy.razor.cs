@@ -12,7 +12,6 @@ using FenviLix.Models;
 using FenviLix.Components;
 
 using Microsoft.AspNetCore.Components.Rendering;
-using Microsoft.Windows.AppNotifications;
 using Syncfusion.Blazor.DropDowns;
 
 using System;
