@@ -25,6 +25,7 @@ namespace FenviLix
             builder.Services.AddSingleton<IFilePickerService, FilePickerService>();
             builder.Services.AddSingleton<IFileSaver, WindowsFileSaver>();
             builder.Services.AddSingleton<FilePickerLauncherService>();
+            builder.Services.AddSingleton<LogReaderService>();
 
             return builder.Build();
         }

@@ -16,6 +16,8 @@ app.MapSignIn();
 app.MapViews();
 app.MapAttachments();
 app.MapProcedures();
+app.MapBackup();
+app.StartScheduler();
 
 app.Run();
 

@@ -1,4 +1,4 @@
-// Stand-in for .NET MAUI Controls: the Application with its MainPage and windows, pages, and the window
+// Stand-in for .NET MAUI Controls: the Application with its MainPage and windows, pages (and their alerts), and the window
 // handler whose PlatformView is the WinUI window.
 namespace Microsoft.Maui.Controls
 {
@@ -12,6 +12,12 @@ namespace Microsoft.Maui.Controls
 
     public class Page
     {
+        // A native alert has no window here: the alert goes to the program's log.
+        public Task DisplayAlert(string title, string message, string cancel)
+        {
+            Console.WriteLine($"[{title}] {message}");
+            return Task.CompletedTask;
+        }
     }
 
     public class ContentPage : Page

@@ -9,7 +9,6 @@
  */
 using FenviLix.Models;
 using FenviLix.Services;
-using FenviLix.View;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
@@ -20,7 +19,6 @@ using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.QueryBuilder;
 using Syncfusion.Blazor.SplitButtons;
-using Syncfusion.Blazor.TreeGrid;
 using System.ComponentModel.DataAnnotations;
 using System.Data;
 using System.Linq;
@@ -307,7 +305,6 @@ namespace FenviLix.Page
         private void ToggleSchedulePanel()
     => ShowSchedulePanel = !ShowSchedulePanel;
 
-        private string[] selectedBackUpIds { get; set; }
         private DateTime? ExpireDate { get; set; }
         private bool IsExpire { get; set; }
         private string SelectedTable { get; set; }

@@ -269,7 +269,7 @@ public partial class BackupManager : ComponentBase
 
 
 
-    public void SelectIdsValueChange(MultiSelectChangeEventArgs<string[]> args)
+    public void SelectIdsValueChange(MultiSelectChangeEventArgs<List<string>> args)
     {
         // A null value clears the selection, and the dropdown then gets the first selected id, or
         // null when none are selected.

@@ -25,8 +25,6 @@ using Microsoft.JSInterop;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.QueryBuilder;
-using Syncfusion.Blazor.Notifications;
-using Syncfusion.Blazor.RichTextEditor;
 using DayOfWeekEnum = System.DayOfWeek;
 
 namespace FenviLix.Page

@@ -17,7 +17,6 @@ using Microsoft.AspNetCore.Components;
 using System.Net.Http;
 using System.Net.Http.Json;
 using Syncfusion.Blazor.Navigations;
-using Syncfusion.Blazor.Notifications;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Popups;
@@ -25,7 +24,6 @@ using Syncfusion.Blazor.DropDowns;
 using System.ComponentModel.DataAnnotations;
 using System.Text.Json;
 using System.Text.RegularExpressions;
-using FenviLix.Components.DynamicBackup;
 using Syncfusion.Blazor.QueryBuilder;
 using System.Text.Json.Serialization;
 
@@ -56,7 +54,7 @@ public partial class BackupManager : ComponentBase
     private List<string> selectedIds = new List<string>();
     private string selectedBackupFolder = string.Empty;
     private List<BackupType> LocalData = new();
-    private readonly string[] TabTitles = { "Backup Settings", "Logs", "History" };
+    private readonly string[] TabTitles = { "Save Backup Job List", "Backup Settings", "Logs" };
     private List<string> availableMonths = new()
     {
         "January", "February", "March", "April", "May", "June",
@@ -94,10 +92,10 @@ public partial class BackupManager : ComponentBase
     /// </summary>
     private static readonly Regex _rxDateInName = new Regex(@"backup_schedule_config[-_](\d{4})-(\d{2})-(\d{2})\.json$", RegexOptions.IgnoreCase);
     /// <summary>
-    /// Matches backup_schedule_config-&lt;numeric id&gt;-&lt;8 digits&gt;_&lt;6 digits&gt;.json,
+    /// Matches backup_schedule_config-&lt;hex id&gt;-&lt;8 digits&gt;_&lt;6 digits&gt;.json,
     /// capturing the id and the underscore-joined stamp.
     /// </summary>
-    private static readonly Regex _rxIdStamped = new Regex(@"backup_schedule_config-(\d+)-(\d{8}_\d{6})\.json$", RegexOptions.IgnoreCase);
+    private static readonly Regex _rxIdStamped = new Regex(@"backup_schedule_config-([0-9a-f]+)-(\d{8}_\d{6})\.json$", RegexOptions.IgnoreCase);
     #region BackupJobsGrid Functionality Sync
     /// <summary>
     /// Converts one table's saved rule JSON into the request shape the data service expects; a

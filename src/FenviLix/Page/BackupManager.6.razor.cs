@@ -17,7 +17,6 @@ using Syncfusion.Blazor.Buttons;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Inputs;
 using Syncfusion.Blazor.QueryBuilder;
-using Syncfusion.Blazor.RichTextEditor;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,9 +26,6 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using static FenviLix.Page.BackupManager;
-using static FenviLix.Page.Interaction;
-using static FenviLix.Page.Login;
-using FenviLix.Tools;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
 using System.Net.NetworkInformation;
@@ -37,8 +33,6 @@ using System.Net.WebSockets;
 
 namespace FenviLix.Page
 {
-    [Route("/Settings")]
-    [Route("/Settings/{id}")]
     public partial class BackupManager : ComponentBase
     {
         internal static Syncfusion.Blazor.QueryBuilder.QueryBuilderRule ToQueryBuilderRule(JsonElement el)

@@ -5,7 +5,7 @@
  * grid. Every value shown or edited is read from members of this partial class, and every button,
  * dropdown and dialog calls back into this class's handlers, after which the page re-renders and
  * this method runs again. Dialogs only show while their boolean is true, and sections appear or
- * vanish by flags such as ShowSchedulePanel, IsExpire, SelectedFrequencies and selectedEntityId.
+ * vanish by flags such as ShowSchedulePanel, IsExpire, SelectedFrequencies and selectedEntityIDropdown.
  */
 using FenviLix.Models;
 using Microsoft.AspNetCore.Components;
@@ -362,11 +362,10 @@ public partial class BackupManager : ComponentBase
                     ));
                     __builder4.CloseComponent();
                     __builder4.CloseElement();
-                    // The query builder and its buttons render only when selectedEntityId has
-                    // non-whitespace text. The dropdown's binding writes selectedEntityIDropdown,
-                    // not selectedEntityId, so choosing a table by itself does not meet this
-                    // condition. Null, empty or blank text hides the whole block.
-                    if (!string.IsNullOrWhiteSpace(selectedEntityId))
+                    // The query builder and its buttons render only when a table is chosen in the
+                    // dropdown (selectedEntityIDropdown). Null, empty or blank text hides the whole
+                    // block.
+                    if (!string.IsNullOrWhiteSpace(selectedEntityIDropdown))
                     {
                         // Query builder over rows typed as string-to-object dictionaries. Its
                         // columns come from Columns and it is reachable in code through
@@ -409,7 +408,7 @@ public partial class BackupManager : ComponentBase
                         ));
                         // Stores the builder instance so handlers such as SaveAndApplyFilters and
                         // ClearFilters can read or reset its rules. It is set when the builder
-                        // renders, so while selectedEntityId is blank there is no builder for it
+                        // renders, so while no table is chosen there is no builder for it
                         // to point to.
                         __builder4.AddComponentReferenceCapture(166, (__value) => {
                             QueryBuilderRef = (Syncfusion.Blazor.QueryBuilder.SfQueryBuilder<System.Collections.Generic.Dictionary<string, object>>)__value;
@@ -676,7 +675,6 @@ public partial class BackupManager : ComponentBase
                         __builder5.AddComponentParameter(305, "ShowSelectAll", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
                         __builder5.AddComponentParameter(306, "AllowFiltering", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(true));
                         __builder5.AddComponentParameter(307, "Width", "100%");
-                        __builder5.AddComponentParameter(308, "ValueChange", "SelectIdsValueChange");
                         // Two-way binds the ticked tables to selectedIds. The binding replaces the
                         // list the field refers to on change, so code holding the old list does
                         // not see new picks.
@@ -692,6 +690,9 @@ public partial class BackupManager : ComponentBase
                             __builder6.AddComponentParameter(314, "Text", "Display");
                             __builder6.AddComponentParameter(315, "Value", "Api");
                             __builder6.AddComponentParameter(316, "GroupBy", "Group");
+                            __builder6.CloseComponent();
+                            __builder6.OpenComponent<global::Syncfusion.Blazor.DropDowns.MultiSelectEvents<global::System.Collections.Generic.List<string>, global::FenviLix.Models.EntitiesModels>>(547);
+                            __builder6.AddComponentParameter(548, "ValueChange", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<global::Syncfusion.Blazor.DropDowns.MultiSelectChangeEventArgs<global::System.Collections.Generic.List<string>>>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Syncfusion.Blazor.DropDowns.MultiSelectChangeEventArgs<global::System.Collections.Generic.List<string>>>(this, SelectIdsValueChange)));
                             __builder6.CloseComponent();
                         }
                         ));

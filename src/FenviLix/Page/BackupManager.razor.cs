@@ -13,8 +13,6 @@ using Syncfusion.Blazor.Navigations;
 using Syncfusion.Blazor.QueryBuilder;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
-using static FenviLix.Components.FileRevisionGrid;
-using Syncfusion.Blazor.Diagram;
 using Newtonsoft.Json;
 using Formatting = Newtonsoft.Json.Formatting;
 using FenviLix.Models;
@@ -80,10 +78,9 @@ namespace FenviLix.Page
 
         bool IsAutomatic = false;
         /// <summary>
-        /// StatusMessage and statusMessage differ only in case, so they are two separate fields,
-        /// and setting one leaves the other unchanged.
+        /// The banner shows the status text the handlers write to statusMessage.
         /// </summary>
-        string StatusMessage;
+        string StatusMessage { get => statusMessage; set => statusMessage = value; }
         private DynamicBackup dynamicBackup;
 
         /// <summary>

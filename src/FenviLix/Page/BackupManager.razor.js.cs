@@ -170,11 +170,11 @@ namespace FenviLix.Page
                             if (!dt.HasValue)
                             {
                                 var fileBase = Path.GetFileNameWithoutExtension(file);
-                                // The second and third underscore-separated parts, joined
+                                // The third and fourth underscore-separated parts, joined
                                 // together, must match yyyyMMddHHmmss exactly.
                                 var parts = fileBase.Split('_');
-                                if (parts.Length >= 3 &&
-                                    DateTime.TryParseExact(parts[1] + parts[2], "yyyyMMddHHmmss", null, DateTimeStyles.None, out var parsedFromName))
+                                if (parts.Length >= 4 &&
+                                    DateTime.TryParseExact(parts[2] + parts[3], "yyyyMMddHHmmss", null, DateTimeStyles.None, out var parsedFromName))
                                 {
                                     dt = parsedFromName;
                                 }
