@@ -60,6 +60,7 @@ public class StartTests
     public void Root_address_leads_to_login()
     {
         using var ctx = new BunitContext();
+        CssApiServer.AddServices(ctx, new Services.AppState());
         ctx.Render<Routes>();
         Assert.EndsWith("/login", ctx.Services.GetService(typeof(NavigationManager)) is NavigationManager nav ? nav.Uri : "");
     }
