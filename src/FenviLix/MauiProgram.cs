@@ -25,6 +25,8 @@ namespace FenviLix
             builder.Services.AddSingleton<IFilePickerService, FilePickerService>();
             builder.Services.AddSingleton<IFileSaver, WindowsFileSaver>();
             builder.Services.AddSingleton<FilePickerLauncherService>();
+            builder.Services.AddSingleton<ModuleContext>();
+            builder.Services.AddTransient<Components.DynamicFileImporter>();
 
             return builder.Build();
         }

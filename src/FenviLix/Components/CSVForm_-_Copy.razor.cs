@@ -14,11 +14,8 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
 using Syncfusion.Blazor.Buttons;
-using Syncfusion.Blazor.Cards;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Inputs;
-using Syncfusion.Blazor.Inputs.Internal;
-using Syncfusion.Blazor.Notifications;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -135,13 +132,13 @@ namespace FenviLix.Components
             files = await FileService.PickMultipleFilesAsync();
         }
         /// <summary>
-        /// Produces one CSV line per path, in the order given, and writes them all at once. No
-        /// header row is written, so the first line is already data. For example, with only
+        /// Produces one CSV line per path, in the order given, and writes them all at once, after a
+        /// header row, which the importer skips. For example, with only
         /// MakeNumeric on, C:\In\Inv 00042.pdf becomes the line "00042","C:\In\Inv 00042.pdf".
         /// </summary>
         private async Task CreateCsv(List<string> fileNames)
         {
-            List<string> lines = new List<string>();
+            List<string> lines = new List<string> { "\"Id\",\"FilePath\"" };
 
             foreach (var file in fileNames)
             {
@@ -166,7 +163,7 @@ namespace FenviLix.Components
 
             // WriteAllLinesAsync creates the file or truncates an existing one, ends every line
             // with the platform newline, and encodes as UTF-8 without a byte-order mark. An empty
-            // list still leaves an empty file behind.
+            // list still leaves a file with only the header behind.
             await File.WriteAllLinesAsync(csvPath, lines);
 
             // The toast comes only after the write has finished. If the write throws, for example
@@ -348,6 +345,10 @@ namespace FenviLix.Components
                     case "LookupInFolder":
                         parseOptions.LookupInFolder = value == "true" || value == "on" || value == "1";
                         break;
+                    case "LookupInFile":
+                        parseOptions.LookupInFile = value == "true" || value == "on" || value == "1";
+                        parseOptions.LookupInFolder = !parseOptions.LookupInFile;
+                        break;
                     case "IgnoreExtensions":
                         parseOptions.IgnoreExtensions = value == "true" || value == "on" || value == "1";
                         break;
@@ -356,6 +357,9 @@ namespace FenviLix.Components
                         break;
                     case "UseTextAfter":
                         parseOptions.UseTextAfter = value == "true" || value == "on" || value == "1";
+                        break;
+                    case "TrimWhiteSpace":
+                        parseOptions.TrimWhiteSpace = value == "true" || value == "on" || value == "1";
                         break;
                     case "MakeNumeric":
                         parseOptions.MakeNumeric = value == "true" || value == "on" || value == "1";
@@ -530,7 +534,7 @@ namespace FenviLix.Components
                             __builder5.AddMarkupContent(45, "\r\n\r\n\r\n                                    ");
                             // Sharing the Name "lookup" with the radio above puts both in one
                             // group, so choosing one clears the other in the browser.
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfRadioButton_1(__builder5, 46, 47, "Look up value is in the file name", 48, "lookup", 49, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "LookupInFolder"); }), 50, lookupInFile, 51, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => lookupInFile = __value, lookupInFile)), 52, () => lookupInFile);
+                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfRadioButton_1(__builder5, 46, 47, "Look up value is in the file name", 48, "lookup", 49, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "LookupInFile"); }), 50, lookupInFile, 51, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => lookupInFile = __value, lookupInFile)), 52, () => lookupInFile);
                             __builder5.CloseElement();
                             __builder5.AddMarkupContent(53, "\r\n                            \r\n\r\n                            \r\n                            ");
                             __builder5.AddMarkupContent(54, "<div class=\"massimportform-label\">Parse Options</div>\r\n                            ");
@@ -577,7 +581,7 @@ namespace FenviLix.Components
                             __builder5.AddMarkupContent(97, "\r\n                                        ");
                             __builder5.OpenElement(98, "div");
                             __builder5.AddAttribute(99, "class", "massimportform-checkbox-placeholder");
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfCheckBox_5(__builder5, 100, 101, "Use Text After", 102, useTextAfter, 103, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => useTextAfter = __value, useTextAfter)), 104, () => useTextAfter);
+                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfCheckBox_5(__builder5, 100, 101, "Use Text After", 102, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "UseTextAfter"); }), 102, useTextAfter, 103, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => useTextAfter = __value, useTextAfter)), 104, () => useTextAfter);
                             __builder5.AddMarkupContent(105, "\r\n                                            ");
                             // Mirrors the Before box: the binding feeds textAfter, and onchange
                             // feeds parseOptions.TextAfter through the "TextAfter" key.
@@ -774,16 +778,16 @@ namespace __Blazor.FenviLix.Components.CSVForm___Copy
         __builder.CloseComponent();
         }
         /// <summary>
-        /// Used for the Use Text After box. Unlike the other checkbox helpers it has no onchange
-        /// slot, so it takes one fewer sequence-and-value pair.
+        /// Used for the Use Text After box, binding to useTextAfter with an onchange callback.
         /// </summary>
-        public static void CreateSfCheckBox_5<TChecked>(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder, int seq, int __seq0, global::System.String __arg0, int __seq1, TChecked __arg1, int __seq2, global::Microsoft.AspNetCore.Components.EventCallback<TChecked> __arg2, int __seq3, global::System.Linq.Expressions.Expression<global::System.Func<TChecked>> __arg3)
+        public static void CreateSfCheckBox_5<TChecked>(global::Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder, int seq, int __seq0, global::System.String __arg0, int __seq1, global::Microsoft.AspNetCore.Components.EventCallback<global::Microsoft.AspNetCore.Components.ChangeEventArgs> __arg1, int __seq2, TChecked __arg2, int __seq3, global::Microsoft.AspNetCore.Components.EventCallback<TChecked> __arg3, int __seq4, global::System.Linq.Expressions.Expression<global::System.Func<TChecked>> __arg4)
         {
         __builder.OpenComponent<global::Syncfusion.Blazor.Buttons.SfCheckBox<TChecked>>(seq);
         __builder.AddComponentParameter(__seq0, "Label", __arg0);
-        __builder.AddComponentParameter(__seq1, "Checked", __arg1);
-        __builder.AddComponentParameter(__seq2, "CheckedChanged", __arg2);
-        __builder.AddComponentParameter(__seq3, "CheckedExpression", __arg3);
+        __builder.AddComponentParameter(__seq1, "onchange", __arg1);
+        __builder.AddComponentParameter(__seq2, "Checked", __arg2);
+        __builder.AddComponentParameter(__seq3, "CheckedChanged", __arg3);
+        __builder.AddComponentParameter(__seq4, "CheckedExpression", __arg4);
         __builder.CloseComponent();
         }
         /// <summary>

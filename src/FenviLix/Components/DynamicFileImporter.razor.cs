@@ -1,6 +1,6 @@
 /*
  * Uploads a file as a multipart POST through AppService, passing the register, employee and filter
- * field values with it. It reports success or the server's error body on the console only.
+ * field values with it. It reports success on the console; a failed status throws with the server's error body.
  */
 using FenviLix.Services;
 using Microsoft.AspNetCore.Components;
@@ -34,9 +34,8 @@ namespace FenviLix.Components
             }
             else
             {
-                // A failed status does not throw: the error body is read and printed, and the task
-                // still completes normally.
-                Console.WriteLine("Error upload archive: " + await response.Content.ReadAsStringAsync());
+                // A failed status throws with the error body, so the caller marks the file Failed.
+                throw new HttpRequestException("Error upload archive: " + await response.Content.ReadAsStringAsync());
             }
         }
     }

@@ -1,6 +1,5 @@
 using FenviLix.Components;
 using FenviLix.Components.UI;
-using FenviLix.Layouts;
 using FenviLix.Models;
 using FenviLix.Service;
 using FenviLix.Services;
@@ -9,7 +8,6 @@ using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.JSInterop;
-using Syncfusion.Blazor.Data;
 using Syncfusion.Blazor.DropDowns;
 using Syncfusion.Blazor.Grids;
 using Syncfusion.Blazor.Navigations;
@@ -318,6 +316,9 @@ namespace FenviLix.Page
         {
             var logPath = @"C:\Logs\fileImporterLogs\import-log.txt";
             logEntries.Clear();
+
+            if (!File.Exists(logPath))
+                return;
 
             var lines = File.ReadAllLines(logPath);
             foreach (var line in lines.Where(l => !string.IsNullOrWhiteSpace(l)))
