@@ -26,6 +26,8 @@ namespace FenviLix
             builder.Services.AddSingleton<IFileSaver, WindowsFileSaver>();
             builder.Services.AddSingleton<FilePickerLauncherService>();
             builder.Services.AddSingleton<LogReaderService>();
+            builder.Services.AddSingleton<ModuleContext>();
+            builder.Services.AddTransient<Components.DynamicFileImporter>();
 
             return builder.Build();
         }

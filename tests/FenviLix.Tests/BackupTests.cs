@@ -176,7 +176,7 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
         Assert.Equal("Status", page.Find(".e-rule-container select").GetAttribute("value"));
         Click("Clear Filters");
         Do(() => Assert.Empty(Read(Assert.Single(JobFiles)).Filters));
-        Assert.Empty(page.FindAll("[role=dialog]"));
+        Do(() => Assert.Empty(page.FindAll("[role=dialog]")));
     }
 
     [Fact]
