@@ -1,5 +1,9 @@
+using FenviLix.Components;
 using FenviLix.Helpers;
 using FenviLix.Page;
+using FenviLix.Service;
+using FenviLix.Services;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui.Storage;
 
 namespace FenviLix.Tests;
@@ -29,11 +33,54 @@ public class MenuTests
     }
 
     [Fact]
+    public void Support_page_renders_its_heading()
+    {
+        using var ctx = new BunitContext();
+        Assert.Equal("Support", ctx.Render<Support>().Find("h3").TextContent);
+    }
+
+    [Fact]
     public void Testrazor_button_calls_the_js_file_chooser()
     {
         using var ctx = new BunitContext();
         var openFile = ctx.JSInterop.SetupVoid("openFile");
         ctx.Render<TestPicker>().Find("button").Click();
         openFile.VerifyInvoke("openFile");
+    }
+
+    static BunitContext MenuContext()
+    {
+        var ctx = new BunitContext();
+        CssApiServer.AddServices(ctx, new AppState());
+        ctx.Services.AddSingleton<ModuleContext>().AddTransient<DynamicFileImporter>();
+        return ctx;
+    }
+
+    static void Choose(IRenderedComponent<CommandPalette> bar, string button, string item)
+    {
+        bar.FindAll(".e-dropdown-btn")[button == "File" ? 0 : 4].Click();
+        bar.FindAll(".e-item").Single(i => i.TextContent == item).Click();
+    }
+
+    [Fact]
+    public void Menu_bar_shows_on_app_pages_and_runs_each_items_handler()
+    {
+        using var ctx = MenuContext();
+        ctx.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo("/counter");
+        Assert.NotNull(ctx.Render<Routes>().Find(".menu-bar"));
+
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        var bar = ctx.Render<CommandPalette>();
+        try { Choose(bar, "File", "Login"); }
+        finally { Console.SetOut(console); }
+        Assert.Contains("File selected: Login", output.ToString());
+
+        Choose(bar, "Tools", "CSV From Directory");
+        Assert.Equal("Mass Import", bar.Find("h1").TextContent);
+        Choose(bar, "Tools", "Settings");
+        Assert.Equal("File Upload", bar.Find("h1").TextContent);
+        Assert.Contains("CSV From Directory", bar.Find(".icon-title").TextContent);
     }
 }

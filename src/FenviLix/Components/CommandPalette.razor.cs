@@ -2,7 +2,7 @@
  * Builds a menu bar by hand from Syncfusion drop-down buttons, all inside one div. The File, Edit
  * and Help buttons take their entries from list fields, while the later buttons declare their
  * entries as child components. Two private flags, set by the selection handlers, decide whether a
- * CSV form and a job importer tag are appended after the bar on each render. The handlers change
+ * CSV form and the job importer are appended after the bar on each render. The handlers change
  * only these flags and write to the console.
  */
 using System;
@@ -65,21 +65,21 @@ public class CommandPalette : ComponentBase
         builder.OpenComponent<SfDropDownButton>(2);
         builder.AddComponentParameter(3, "Content", "☰ File");
         builder.AddComponentParameter(4, "Items", fileMenu);
-        builder.AddComponentParameter(5, "Select", "OnFileSelect");
+        builder.AddComponentParameter(5, "Select", EventCallback.Factory.Create<MenuEventArgs>(this, OnFileSelect));
         builder.CloseComponent();
         builder.AddMarkupContent(6, "\r\n\t");
 
         builder.OpenComponent<SfDropDownButton>(7);
         builder.AddComponentParameter(8, "Content", "✏\uFE0F Edit");
         builder.AddComponentParameter(9, "Items", editMenu);
-        builder.AddComponentParameter(10, "Select", "OnEditSelect");
+        builder.AddComponentParameter(10, "Select", EventCallback.Factory.Create<MenuEventArgs>(this, OnEditSelect));
         builder.CloseComponent();
         builder.AddMarkupContent(11, "\r\n\t");
 
         builder.OpenComponent<SfDropDownButton>(12);
         builder.AddComponentParameter(13, "Content", "? Help");
         builder.AddComponentParameter(14, "Items", helpMenu);
-        builder.AddComponentParameter(15, "Select", "OnHelpSelect");
+        builder.AddComponentParameter(15, "Select", EventCallback.Factory.Create<MenuEventArgs>(this, OnHelpSelect));
         builder.CloseComponent();
         builder.AddMarkupContent(16, "\r\n\r\n\t");
 
@@ -176,8 +176,8 @@ public class CommandPalette : ComponentBase
         }
         if (showJobForm)
         {
-            builder.OpenElement(62, "JobFileImporter");
-            builder.CloseElement();
+            builder.OpenComponent<FenviLix.Page.JobFileImporter>(62);
+            builder.CloseComponent();
         }
     }
 
@@ -253,23 +253,15 @@ public class CommandPalette : ComponentBase
     }
 
     /// <summary>
-    /// Only the job-form flag is decided here. Settings shows it, and any other entry, CSV From
-    /// Directory included, hides it, while showCSVForm keeps its value. Entries from toolsMenu have
-    /// no Id, so the logged Id part is empty.
+    /// Tools entries are handled by OnToolsSelect. Entries from toolsMenu have no Id, so the
+    /// logged Id part is empty.
     /// </summary>
     private void ItemSelected(MenuEventArgs args)
     {
 		
         Console.WriteLine("Item Selected: " + args.Item.Text + " - " + args.Item.Id);
 
-		if (args.Item.Text == "Settings")
-		{
-			showJobForm = true;
-		}
-		else
-		{
-			showJobForm = false;
-		}
+		OnToolsSelect(args);
 
     }
 
