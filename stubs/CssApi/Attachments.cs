@@ -1,9 +1,14 @@
 // Stand-in CSSAPI server: a record's attachments. POST /CSSAPI/v2/{module}/UploadFile (multipart: File, RegisterId,
 // EmployeeID, FilterFieldName, ModuleType) stores the file under data/attachments/{module}/{record}/ when the record
-// exists in the module's view (data/modules.json), else answers 404.
+// exists in the module's view (data/modules.json), else answers 404. POST /CSSAPI/v2/{module}/Files lists a record's
+// files; POST /CSSAPI/v2/{module}/DownloadFile sends one back with its content type and name.
+using Microsoft.AspNetCore.StaticFiles;
+
 namespace CssApi;
 
 public record Module(string View, string Key);
+
+public class FileRequest { public string RegisterId { get; set; } public string FileName { get; set; } }
 
 public static class Attachments
 {
@@ -28,5 +33,23 @@ public static class Attachments
             await file.CopyToAsync(target);
             return Results.Ok(new { FileName = file.FileName, RegisterId = record });
         }).DisableAntiforgery();
+
+        app.MapPost("/CSSAPI/v2/{module}/Files", (string module, FileRequest request, Store store) =>
+        {
+            var folder = store.Folder(module, request.RegisterId ?? "");
+            return Results.Json(Directory.Exists(folder)
+                ? Directory.GetFiles(folder).Order().Select(f => new { FileName = Path.GetFileName(f) }).ToArray() : []);
+        });
+
+        app.MapPost("/CSSAPI/v2/{module}/DownloadFile", (string module, FileRequest request, Store store) =>
+        {
+            var name = Path.GetFileName(request.FileName ?? "");
+            var path = Path.Combine(store.Folder(module, request.RegisterId ?? ""), name);
+            if (name == "" || !File.Exists(path))
+                return Results.NotFound($"No file {name}");
+            if (!new FileExtensionContentTypeProvider().TryGetContentType(name, out var type))
+                type = "application/octet-stream";
+            return Results.File(File.ReadAllBytes(path), type, name);
+        });
     }
 }

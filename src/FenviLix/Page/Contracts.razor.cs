@@ -10,8 +10,6 @@ using FenviLix.Models;
 using FenviLix.Models.Attributes;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using Microsoft.Windows.AppNotifications;
-using Syncfusion.Blazor.Dashboard;
 using Syncfusion.Blazor.ProgressBar;
 
 using System.ComponentModel;
@@ -19,7 +17,6 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text.Json;
-using WinUIEx;
 
 namespace FenviLix.Page
 {

@@ -400,7 +400,7 @@ namespace FenviLix.Components.UI
                         var record = await this.GetRecordPermissionAsync(AppState.EmpID, this.TableName, pkValue.ToString()!, "/CSSAPI/v2/SP/8F916354-1A28-4EA1-B33B-42AB91E3BCAB/Exec");
                         // When viewing is not allowed, the message is set and the dialog is shown,
                         // and the method returns without navigating.
-                        if (!record.CanView)
+                        if (record?.CanView != true)
                         {
                             PermissionMessage = "You do not have permission to view, edit, or delete this record.";
                             ShowPermissionDialog = true;
@@ -475,7 +475,6 @@ namespace FenviLix.Components.UI
         private bool ShowPermissionDialog = false;
         private string PermissionMessage = "";
         //DataBounds
-        SfGrid<ExpandoObject> Grid;
         private SfSpinner SpinnerObj;
         /// <summary>
         /// Matches any boxed built-in numeric value, so numbers are never replaced with "N/A".
