@@ -42,6 +42,16 @@ public class MetaField
 
 public static class Procedures
 {
+    // Field metadata of a table seeded in data/fields.json, for a contract type: what the record detail form and
+    // the backup's filters read.
+    public static IResult Fields(string table, List<MetaField> fields, string contractType) =>
+        Results.Json(fields.Where(f => f.ContractType == null || f.ContractType == contractType).Select(f => new
+        {
+            f.DisplayName, f.FieldType, FieldGUID = new Guid(MD5.HashData(Encoding.UTF8.GetBytes(table + "." + f.DataKey))).ToString(),
+            f.Required, f.ShowOnAdd, f.Locked, DefaultValue = (string)null, f.OrderNumber, f.DataGroup, f.ConditionalCount,
+            f.DataKey, TableName = table, FieldName = f.DataKey, f.DataType, Options = f.Catalog?.Select(o => o[0]).ToList()
+        }));
+
     public static void MapProcedures(this WebApplication app)
     {
         // Menu permission of an employee on a table.
@@ -61,19 +71,6 @@ public static class Procedures
             {
                 ["CanView"] = rights.Contains("CanView"), ["CanEdit"] = rights.Contains("CanEdit"), ["CanDel"] = rights.Contains("CanDel")
             } });
-        });
-
-        // Field metadata of a table for a contract type: the detail form's fields and the backup's columns.
-        app.MapPost("/CSSAPI/v2/SP/971D6089-828F-46D3-951F-7BF1387C5728/Exec", (ExecRequest request, Store store) =>
-        {
-            var table = request["tableName"] ?? "";
-            var fields = store.Read<Dictionary<string, List<MetaField>>>("fields.json").GetValueOrDefault(table) ?? new();
-            return Results.Json(fields.Where(f => f.ContractType == null || f.ContractType == request["contractType"]).Select(f => new
-            {
-                f.DisplayName, f.FieldType, FieldGUID = new Guid(MD5.HashData(Encoding.UTF8.GetBytes(table + "." + f.DataKey))).ToString(),
-                f.Required, f.ShowOnAdd, f.Locked, DefaultValue = (string)null, f.OrderNumber, f.DataGroup, f.ConditionalCount,
-                f.DataKey, TableName = table, FieldName = f.DataKey, f.DataType, Options = f.Catalog?.Select(o => o[0]).ToList()
-            }));
         });
 
         // The options of a dropdown field: value and label.

@@ -38,31 +38,31 @@ public class DetailTests : IClassFixture<CssApiServer>
         var (ctx, page) = await Open("1002", "moduleType=contracts&contractType=5&title=Laptop%20lease", "Type: Lease");
         using var _ = ctx;
         Assert.Equal("Laptop lease", page.Find(".section-header h1").TextContent);
-        Assert.Equal("Type: Lease", page.Find("p").TextContent);
         Assert.Equal(new[] { "General", "Vendor", "Terms", "Attachments" }, page.FindAll("legend").Select(l => l.TextContent));
-        Assert.Equal(new[] { "Contract ID", "Contract Title", "Contract Type", "Status", "Lease Term", "Vendor", "Vendor Email", "Start Date", "End Date", "Amount" },
-            page.FindAll(".detail-field label").Select(l => l.TextContent));
+        Assert.Equal(new[] { "Contract ID", "Contract Title", "Contract Type ID", "Status", "Vendor ID",
+            "Contract Start Date", "Contract End Date", "Contract Amount", "Auto Renew" }, page.FindAll(".detail-field label").Select(l => l.TextContent));
         var fields = Fields(page);
-        Assert.Equal("Laptop lease", fields["Contract Title"]);
-        Assert.Equal("36 months", fields["Lease Term"]);
-        Assert.Equal("88000", fields["Amount"]);
+        Assert.Equal(("Laptop lease", "Lease", "88000", "False"), (fields["Contract Title"], fields["Contract Type ID"], fields["Contract Amount"], fields["Auto Renew"]));
     }
 
     [Fact]
-    public async Task Hidden_fields_stay_out_and_a_field_of_another_contract_type_too()
+    public async Task Hidden_fields_and_fields_of_another_contract_type_stay_out()
     {
-        var (ctx, page) = await Open("1001", "moduleType=contracts&contractType=3&title=Office%20cleaning", "Type: Service");
+        var (ctx, lease) = await Open("302", "moduleType=requests&contractType=5&title=Printer%20lease", "Type: Lease");
         using var _ = ctx;
-        Assert.Equal("Service", Fields(page)["Contract Type"]);
-        Assert.DoesNotContain("Contract GUID", Fields(page).Keys);     // ShowOnAdd false
-        Assert.DoesNotContain("Renewal Notice", Fields(page).Keys);    // ConditionalCount 1
-        Assert.DoesNotContain("Lease Term", Fields(page).Keys);        // contract type 5 only
+        Assert.Equal(("Lease", "24 months"), (Fields(lease)["Contract Type"], Fields(lease)["Lease Term"]));
+        Assert.DoesNotContain("Request GUID", Fields(lease).Keys);     // ShowOnAdd false
+        Assert.DoesNotContain("Cancel Reason", Fields(lease).Keys);    // ConditionalCount 1
+
+        var (ctx2, service) = await Open("301", "moduleType=requests&contractType=3&title=New%20cleaning%20vendor", "Type: Service");
+        using var __ = ctx2;
+        Assert.DoesNotContain("Lease Term", Fields(service).Keys);     // contract type 5 only
 
         // The grid's module type "employee" finds the registry's "employees"; the GUID field is excluded by name.
-        var (ctx2, employee) = await Open("1001", "moduleType=employee&contractType=0&title=Ann%20Lee", "ann.lee@corp.test");
-        using var __ = ctx2;
+        var (ctx3, employee) = await Open("1001", "moduleType=employee&contractType=0&title=Ann%20Lee", "ann.lee@corp.test");
+        using var ___ = ctx3;
         Assert.Equal(new[] { "Details", "Attachments" }, employee.FindAll("legend").Select(l => l.TextContent));
-        Assert.DoesNotContain("EmployeesGUID", Fields(employee).Keys);
+        Assert.Equal(new[] { "Employee ID", "Name", "Email", "Department" }, Fields(employee).Keys);
     }
 
     [Fact]

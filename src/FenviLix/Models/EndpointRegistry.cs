@@ -22,7 +22,7 @@ namespace FenviLix.Models
         public static readonly Dictionary<string, EndpointSet> Modules = new()
         {
             ["contracts"] = new EndpointSet { UpdloadFile = "/CSSAPI/v2/Contracts/UploadFile", TableName = "tblContracts", PrimaryKey = "Contract_ID",
-                GetRecord = "/CSSAPI/v2/vw_Contracts_All/Get", FileList = "/CSSAPI/v2/Contracts/Files", DownloadFile = "/CSSAPI/v2/Contracts/DownloadFile" },
+                GetRecord = "/CSSAPI/v2/Contracts/Get", FileList = "/CSSAPI/v2/Contracts/Files", DownloadFile = "/CSSAPI/v2/Contracts/DownloadFile" },
             ["requests"] = new EndpointSet { UpdloadFile = "/CSSAPI/v2/Requests/UploadFile", TableName = "tblContractExternalRequest", PrimaryKey = "RequestID",
                 GetRecord = "/CSSAPI/v2/vw_ContractExternalRequest/Get", FileList = "/CSSAPI/v2/Requests/Files", DownloadFile = "/CSSAPI/v2/Requests/DownloadFile" },
             ["solicitations"] = new EndpointSet { UpdloadFile = "/CSSAPI/v2/Solicitations/UploadFile", TableName = "tblSolicitations", PrimaryKey = "SolicitationID",
