@@ -1,6 +1,7 @@
 // Stand-in CSSAPI server: what the backup manager reads. GET /CSSAPI/v2/EntityList and /CSSAPI/v2/Views/ViewList
 // (data/catalog.json), the columns of a view (POST /CSSAPI/v2/Views/{view}/Fields) and the field metadata of a
-// table (SP 971D6089-…, parameter tableName), both described from the seed rows of data/views/.
+// table (SP 971D6089-…, parameter tableName), both described from the seed rows of data/views/ unless
+// data/fields.json describes the table.
 using System.Text.Json;
 
 namespace CssApi;
@@ -50,6 +51,9 @@ public static class Backup
         app.MapPost("/CSSAPI/v2/SP/971D6089-828F-46D3-951F-7BF1387C5728/Exec", (ExecRequest request, Store store) =>
         {
             var table = request["tableName"];
+            var seeded = store.Read<Dictionary<string, List<MetaField>>>("fields.json").GetValueOrDefault(table ?? "");
+            if (seeded != null)
+                return Procedures.Fields(table, seeded, request["contractType"]);
             var entity = store.Read<Catalog>("catalog.json").Entities.FirstOrDefault(e => e.EntityName == table || e.EntityNameForAPI == table);
             var rows = entity == null ? null : store.Rows(entity.EntityNameForAPI);
             if (rows == null)
