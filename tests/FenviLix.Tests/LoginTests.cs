@@ -27,9 +27,17 @@ public class LoginTests : IClassFixture<CssApiServer>
         Assert.Equal(3, count.RootElement[0].GetProperty("COUNT").GetInt32());
     }
 
-    static IRenderedComponent<Login> Submit(BunitContext ctx, params string[] values)
+    // The login page, once its text boxes have been created and given their icons.
+    static IRenderedComponent<Login> Open(BunitContext ctx)
     {
         var page = ctx.Render<Login>();
+        page.WaitForAssertion(() => Assert.Equal(3, page.FindAll(".e-input-group-icon").Count));
+        return page;
+    }
+
+    static IRenderedComponent<Login> Submit(BunitContext ctx, params string[] values)
+    {
+        var page = Open(ctx);
         var inputs = page.FindAll("form input.e-input");
         for (var i = 0; i < values.Length; i++) inputs[i].Change(values[i]);
         page.Find("form").Submit();
@@ -43,7 +51,7 @@ public class LoginTests : IClassFixture<CssApiServer>
         var state = new AppState();
         CssApiServer.AddServices(ctx, state);
         var nav = ctx.Services.GetRequiredService<NavigationManager>();
-        var page = ctx.Render<Login>();
+        var page = Open(ctx);
         page.Find("input[type=checkbox]").Change(true);
         var inputs = page.FindAll("form input.e-input");
         inputs[0].Change(server.Url);
@@ -55,7 +63,7 @@ public class LoginTests : IClassFixture<CssApiServer>
         Assert.Equal("20451", state.EmpID);
         Assert.Equal("asmith", await SecureStorage.GetAsync("login_username"));
 
-        var again = ctx.Render<Login>();
+        var again = Open(ctx);
         Assert.Equal(new[] { server.Url, "asmith", "" }, again.FindAll("form input.e-input").Select(i => i.GetAttribute("value") ?? ""));
         Assert.True(again.Find("input[type=checkbox]").HasAttribute("checked"));
     }
