@@ -2,7 +2,9 @@ using System.Runtime.CompilerServices;
 using FenviLix.Services;
 using FenviLix.Services.Interfaces;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 
 namespace FenviLix.Tests;
 
@@ -11,8 +13,16 @@ public class CssApiServer : WebApplicationFactory<Program>
 {
     public CssApiServer()
     {
-        UseKestrel(0);
+        UseKestrel();
         StartServer();
+    }
+
+    // The port is the program's own --urls setting, as README starts it: UseKestrel(0) would set it from this thread
+    // after the entry point has built its host, racing the entry point's app.Run().
+    protected override IHost CreateHost(IHostBuilder builder)
+    {
+        builder.ConfigureHostConfiguration(c => c.AddInMemoryCollection(new Dictionary<string, string> { ["urls"] = "http://127.0.0.1:0" }));
+        return base.CreateHost(builder);
     }
 
     public string Url => ClientOptions.BaseAddress.ToString().TrimEnd('/');

@@ -189,4 +189,23 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
         form.Find(".e-tab-header button:nth-child(2)").Click();
         Assert.EndsWith("|File not found: /x/old.pdf|[ERROR]", Assert.Single(Rows(form)));
     }
+
+    [Fact]
+    public async Task Csv_form_uploads_each_listed_file_to_its_record_and_clears_the_list()
+    {
+        var (state, api) = await server.SignIn();
+        using var ctx = Context(state, api);
+        var form = ctx.Render<CSVForm>();
+        var files = new[] { MakeFile("a.pdf"), MakeFile("b.pdf") };
+        LoadCsv(form, "Contracts", $"\"Id\",\"FilePath\"\n\"1003\",\"{files[0]}\"\n\"1001\",\"{files[1]}\"\n");
+        form.WaitForAssertion(() => Assert.Equal(2, Rows(form).Length));
+
+        await Click(form, "button.btn-upload");
+        Assert.Equal(new[] { "a.pdf|Success|Uploaded successfully", "b.pdf|Success|Uploaded successfully" }, Rows(form));
+        Assert.Equal("content of a.pdf", File.ReadAllText(Stored("Contracts", "1003", files[0])));
+        Assert.Equal("content of b.pdf", File.ReadAllText(Stored("Contracts", "1001", files[1])));
+
+        await Click(form, "button.btn-clear");
+        Assert.Empty(Rows(form));
+    }
 }
