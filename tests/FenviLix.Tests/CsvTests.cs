@@ -177,7 +177,7 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
     }
 
     [Fact]
-    public void Csv_form_takes_the_area_loads_the_csv_into_pending_rows_and_lists_the_log()
+    public async Task Csv_form_takes_the_area_loads_the_csv_into_pending_rows_and_lists_the_log()
     {
         LoggerService.Log("[ERROR] File not found: /x/old.pdf");
         using var ctx = Context();
@@ -186,7 +186,7 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
         Assert.Equal("POID", form.Find(".import-card label:last-child").TextContent.Trim());
         form.WaitForAssertion(() => Assert.Equal(new[] { "PO 7.pdf|Pending|Waiting to upload" }, Rows(form)));
 
-        form.Find(".e-tab-header button:nth-child(2)").Click();
+        await Click(form, ".e-tab-header button:nth-child(2)");
         Assert.EndsWith("|File not found: /x/old.pdf|[ERROR]", Assert.Single(Rows(form)));
     }
 

@@ -2,6 +2,7 @@ using System.Text.Json;
 using CssApi;
 using FenviLix.Page;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace FenviLix.Tests;
@@ -32,7 +33,7 @@ public class DashboardTests : IClassFixture<CssApiServer>
         using (ctx)
         {
             Assert.Equal(new[] { "Solicitations: Solicitations are currently not licensed", "POs: Purchase Orders are currently not licensed" }, Disabled(page));
-            page.FindAll(".dashboard-card")[0].Click();
+            await page.FindAll(".dashboard-card")[0].ClickAsync(new MouseEventArgs());
             Assert.EndsWith("/Contracts", ctx.Services.GetRequiredService<NavigationManager>().Uri);
         }
 
@@ -43,7 +44,7 @@ public class DashboardTests : IClassFixture<CssApiServer>
                 "POs: You don't have permission to access Purchase Orders", "Requests: You don't have permission to access Requests",
                 "Employees: You don't have permission to access Employees" }, Disabled(page));
             var nav = ctx.Services.GetRequiredService<NavigationManager>();
-            page.FindAll(".dashboard-card")[5].Click();
+            await page.FindAll(".dashboard-card")[5].ClickAsync(new MouseEventArgs());
             Assert.EndsWith("/", nav.Uri);
         }
     }
