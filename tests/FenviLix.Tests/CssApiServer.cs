@@ -37,6 +37,15 @@ public class CssApiServer : WebApplicationFactory<Program>
         return (state, new AppService(new HttpClient(), state));
     }
 
+    // The MAUI application with its window, as the WinUI app creates it: one for the run, as the classes share Application.Current.
+    static readonly Lazy<Microsoft.Maui.Controls.Application> app = new(() =>
+    {
+        var created = new App();
+        created.Windows.Add(new Microsoft.Maui.Controls.Window(created.MainPage));
+        return created;
+    });
+    public static void StartApp() => _ = app.Value;
+
     // Waits until a condition that no render announces (a navigation, a file) holds.
     public static async Task Eventually(Func<bool> condition)
     {

@@ -9,7 +9,6 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Maui.Controls;
 
 namespace FenviLix.Tests;
 
@@ -73,14 +72,13 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
         cut.FindAll("label").First(l => l.TextContent.Contains(label)).QuerySelector("input");
 
     static Task Click<T>(IRenderedComponent<T> cut, string selector) where T : IComponent =>
-        cut.Find(selector).ClickAsync(new MouseEventArgs());
+        cut.InvokeAsync(() => cut.Find(selector).ClickAsync(new MouseEventArgs()));
 
     // Picks the files in the CSV tool, sets the options and presses Create CSV; returns FileList.csv's lines.
     async Task<string[]> RunTool(IRenderedComponent<CSVForm___Copy> tool, params string[] files)
     {
         Environment.SetEnvironmentVariable("FENVILIX_PICK_FILES", string.Join(':', files));
-        var app = Application.Current ?? new App();
-        if (app.Windows.Count == 0) app.Windows.Add(new Window(app.MainPage));
+        CssApiServer.StartApp();
         await Click(tool, "button.btn-primaryMassImport");
         await Click(tool, "button.e-primarymassive");
         return File.ReadAllLines(FileList);

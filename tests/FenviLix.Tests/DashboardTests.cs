@@ -2,7 +2,6 @@ using System.Text.Json;
 using CssApi;
 using FenviLix.Page;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Web;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace FenviLix.Tests;
@@ -33,7 +32,7 @@ public class DashboardTests : IClassFixture<CssApiServer>
         using (ctx)
         {
             Assert.Equal(new[] { "Solicitations: Solicitations are currently not licensed", "POs: Purchase Orders are currently not licensed" }, Disabled(page));
-            await page.FindAll(".dashboard-card")[0].ClickAsync(new MouseEventArgs());
+            await page.InvokeAsync(() => page.FindAll(".dashboard-card")[0].Click());
             Assert.EndsWith("/Contracts", ctx.Services.GetRequiredService<NavigationManager>().Uri);
         }
 
@@ -44,7 +43,7 @@ public class DashboardTests : IClassFixture<CssApiServer>
                 "POs: You don't have permission to access Purchase Orders", "Requests: You don't have permission to access Requests",
                 "Employees: You don't have permission to access Employees" }, Disabled(page));
             var nav = ctx.Services.GetRequiredService<NavigationManager>();
-            await page.FindAll(".dashboard-card")[5].ClickAsync(new MouseEventArgs());
+            await page.InvokeAsync(() => page.FindAll(".dashboard-card")[5].Click());
             Assert.EndsWith("/", nav.Uri);
         }
     }

@@ -78,8 +78,7 @@ public class DetailTests : IClassFixture<CssApiServer>
     [Fact]
     public async Task Upload_lists_the_file_and_Download_saves_it_through_IFileSaver_with_its_bytes()
     {
-        var app = new App();
-        app.Windows.Add(new Microsoft.Maui.Controls.Window(app.MainPage));
+        CssApiServer.StartApp();
         var folder = Directory.CreateTempSubdirectory().FullName;
         Environment.SetEnvironmentVariable("FENVILIX_SAVE_FOLDER", folder);
         var record = "30" + Random.Shared.Next(1, 5);
@@ -98,7 +97,7 @@ public class DetailTests : IClassFixture<CssApiServer>
 
         foreach (var (file, bytes) in new[] { (name + ".txt", System.Text.Encoding.UTF8.GetBytes(text)), (name + ".docx", docx.ToArray()) })
         {
-            page.FindAll("li").Single(li => li.TextContent.StartsWith(file)).QuerySelector("button").Click();
+            await page.InvokeAsync(() => page.FindAll("li").Single(li => li.TextContent.StartsWith(file)).QuerySelector("button").Click());
             page.WaitForAssertion(() => Assert.EndsWith(file, page.FindAll("p").Last().TextContent), TimeSpan.FromSeconds(10));
             Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(folder, file)));
         }

@@ -63,7 +63,7 @@ public class GridTests : IClassFixture<CssApiServer>
         Assert.Equal(new[] { "status-rejected", "status-pending", "status-accepted", "status-cancelled" },
             page.FindAll("tr.e-row td:nth-child(3) div").Select(d => d.ClassName));
         Assert.Equal("Rejected", Column(page, 2)[0]);
-        page.Find("input.e-search").Change("printer");
+        await page.InvokeAsync(() => page.Find("input.e-search").Change("printer"));
         Assert.Equal(new[] { "302" }, Column(page, 0));
     }
 

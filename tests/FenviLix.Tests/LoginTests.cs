@@ -108,7 +108,7 @@ public class LoginTests : IClassFixture<CssApiServer>
     [Fact]
     public async Task Sso_popup_returns_to_login_with_an_AuthId_that_buys_one_token()
     {
-        _ = new App();
+        CssApiServer.StartApp();
         var nav = new Navigation();
         var popup = new ModalPopup(server.Url, nav);
         new PopupService().ShowPopup(popup);
