@@ -53,13 +53,14 @@ public class GridTests : IClassFixture<CssApiServer>
     }
 
     [Fact]
-    public async Task Amounts_sort_as_numbers_dates_show_as_dates_statuses_are_coloured_and_search_finds_a_row()
+    public async Task Amounts_sort_as_numbers_dates_show_as_dates_or_empty_statuses_are_coloured_and_search_finds_a_row()
     {
         var (ctx, page) = await Open(typeof(Request));
         using var _ = ctx;
         await page.InvokeAsync(() => page.FindAll("th.e-headercell span")[3].Click());
         Assert.Equal(new[] { "800.00", "4,200.25", "9,000.00", "56,000.00" }, Column(page, 3));
         Assert.Equal(new[] { "11-20-2023", "05-12-2024", "02-01-2024", "01-07-2025" }, Column(page, 4));
+        Assert.Equal(new[] { "", "", "02-10-2024", "" }, Column(page, 5));
         Assert.Equal(new[] { "status-rejected", "status-pending", "status-accepted", "status-cancelled" },
             page.FindAll("tr.e-row td:nth-child(3) div").Select(d => d.ClassName));
         Assert.Equal("Rejected", Column(page, 2)[0]);

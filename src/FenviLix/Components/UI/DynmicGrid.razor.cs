@@ -171,7 +171,7 @@ namespace FenviLix.Components.UI
                 // 3700 / 150 = 24, so the bar fills to 24%.
                 var percent = TotalRecords > 0 ? LoadedRecords * 100 / TotalRecords : 0;
                 builder.OpenElement(31, "div");
-                builder.AddAttribute(32, "style", "width:5%; height:8px; background-color:#e0e0e0; border-radius:4px; overflow:hidden;");
+                builder.AddAttribute(32, "style", "width:100%; height:8px; background-color:#e0e0e0; border-radius:4px; overflow:hidden;");
                 builder.OpenElement(33, "div");
                 // The inner div's width is the percentage, so the bar grows inside its grey track;
                 // the CSS transition animates each step.
@@ -195,7 +195,7 @@ namespace FenviLix.Components.UI
                 builder.AddComponentParameter(44, "AllowPaging", true);
                 builder.AddComponentParameter(45, "AllowSorting", true);
                 builder.AddComponentParameter(46, "AllowExcelExport", true);
-                builder.AddComponentParameter(47, "AllowScrolling", "true");
+                builder.AddComponentParameter(47, "AllowScrolling", true);
                 builder.AddComponentParameter(48, "AllowResizing", true);
                 builder.AddComponentParameter(49, "AllowFiltering", true);
                 builder.AddComponentParameter(50, "AutoFit", true);
@@ -699,19 +699,19 @@ namespace FenviLix.Components.UI
         }
 
         // Helper function to safely parse dates
-        private DateTime ParseDate(object v)
+        private DateTime? ParseDate(object v)
         {
             // Turns a raw value into a DateTime: a DateTime is returned unchanged, text is parsed
-            // with the current culture, and null or unparsable input gives DateTime.MinValue. For
-            // example, the text "n/a" gives DateTime.MinValue.
-            if (v == null) return DateTime.MinValue;
+            // with the current culture, and null, blank or unparsable input gives null, an empty
+            // cell. For example, the text "n/a" gives null.
+            if (v == null) return null;
 
             if (v is DateTime dt) return dt;
 
             if (DateTime.TryParse(v.ToString(), out var parsed))
                 return parsed;
 
-            return DateTime.MinValue;
+            return null;
         }
 
 
