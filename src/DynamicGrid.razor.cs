@@ -74,7 +74,7 @@ public class DynamicGrid : ComponentBase
 
                 try
                 {
-                    var respuesta = await ApiService.SendRequest<JsonDocument>(endpoint, HttpMethod.Post, requestBody);
+                    using var respuesta = await ApiService.SendRequest<JsonDocument>(endpoint, HttpMethod.Post, requestBody);
                     var root = respuesta.RootElement;
 
                     if (root.ValueKind == JsonValueKind.Array)
@@ -192,7 +192,7 @@ public class DynamicGrid : ComponentBase
 
         try
         {
-            var respuesta = await ApiService.SendRequest<JsonDocument>(endpoint, HttpMethod.Post, requestBody);
+            using var respuesta = await ApiService.SendRequest<JsonDocument>(endpoint, HttpMethod.Post, requestBody);
             var root = respuesta.RootElement;
 
             if (root.ValueKind == JsonValueKind.Array && root.GetArrayLength() > 0)
@@ -236,7 +236,7 @@ public class DynamicGrid : ComponentBase
 
         try
         {
-            var respuesta = await ApiService.SendRequest<JsonDocument>(endpoint, HttpMethod.Post, requestBody);
+            using var respuesta = await ApiService.SendRequest<JsonDocument>(endpoint, HttpMethod.Post, requestBody);
             var root = respuesta.RootElement;
 
             if (root.ValueKind == JsonValueKind.Array && root.GetArrayLength() > 0)

@@ -30,7 +30,7 @@ namespace FenviLix.Components;
 			
 			try
 			{
-				var jsonDoc = await ApiService.SendRequest<JsonDocument>(endpoint, HttpMethod.Post, body);
+				using var jsonDoc = await ApiService.SendRequest<JsonDocument>(endpoint, HttpMethod.Post, body);
 
 				// The reply's root must be a JSON array of objects; any other shape throws here
 				// and ends in the catch below. Values typed as object come back as JsonElement, so
