@@ -63,7 +63,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void Menu_bar_shows_on_app_pages_and_runs_each_items_handler()
+    public void Menu_bar_shows_on_app_pages_with_one_Tools_button_and_runs_each_items_handler()
     {
         using var ctx = MenuContext();
         ctx.Services.GetRequiredService<Microsoft.AspNetCore.Components.NavigationManager>().NavigateTo("/counter");
@@ -77,7 +77,10 @@ public class MenuTests
         finally { Console.SetOut(console); }
         Assert.Contains("File selected: Login", output.ToString());
 
-        Choose(bar, "Tools", "CSV From Directory");
+        Assert.Equal(new[] { "☰ File", "✏\uFE0F Edit", "? Help", "Profile", "Tools" }, bar.FindAll(".e-dropdown-btn").Select(b => b.TextContent));
+        bar.FindAll(".e-dropdown-btn")[4].Click();
+        Assert.Equal(new[] { "CSV From Directory", "Settings" }, bar.FindAll(".e-item").Select(i => i.TextContent));
+        bar.FindAll(".e-item")[0].Click();
         Assert.Equal("Mass Import", bar.Find("h1").TextContent);
         Choose(bar, "Tools", "Settings");
         Assert.Equal("File Upload", bar.Find("h1").TextContent);

@@ -122,7 +122,7 @@ public class CommandPalette : ComponentBase
         builder.AddMarkupContent(39, "\r\n\r\n\r\n\t");
 
         builder.OpenComponent<SfDropDownButton>(40);
-        builder.AddComponentParameter(41, "Content", "Profile");
+        builder.AddComponentParameter(41, "Content", "Tools");
         builder.AddAttribute(42, "ChildContent", (RenderFragment)(toolsBuilder =>
         {
             toolsBuilder.OpenComponent<DropDownButtonEvents>(43);
@@ -134,36 +134,18 @@ public class CommandPalette : ComponentBase
             toolsBuilder.OpenComponent<DropDownMenuItems>(46);
             toolsBuilder.AddAttribute(47, "ChildContent", (RenderFragment)(itemsBuilder =>
             {
-                itemsBuilder.OpenComponent<DropDownMenuItem>(48);
-                // The single child item is handed the whole toolsMenu list as its own Items.
-                itemsBuilder.AddComponentParameter(49, "Items", toolsMenu);
-                itemsBuilder.CloseComponent();
+                // One child item per toolsMenu entry, carrying its Text.
+                foreach (var tool in toolsMenu)
+                {
+                    itemsBuilder.OpenComponent<DropDownMenuItem>(48);
+                    itemsBuilder.AddComponentParameter(49, "Text", tool.Text);
+                    itemsBuilder.CloseComponent();
+                }
             }));
             toolsBuilder.CloseComponent();
         }));
         builder.CloseComponent();
         builder.AddMarkupContent(50, "\r\n\r\n\r\n\t");
-
-        // A second button built the same way, with its own sequence numbers. It also lists
-        // toolsMenu and routes selections to ItemSelected.
-        builder.OpenComponent<SfDropDownButton>(51);
-        builder.AddComponentParameter(52, "Content", "Profile");
-        builder.AddAttribute(53, "ChildContent", (RenderFragment)(toolsBuilder =>
-        {
-            toolsBuilder.OpenComponent<DropDownButtonEvents>(54);
-            toolsBuilder.AddComponentParameter(55, "ItemSelected", EventCallback.Factory.Create<MenuEventArgs>(this, ItemSelected));
-            toolsBuilder.CloseComponent();
-            toolsBuilder.AddMarkupContent(56, "\r\n\t\t");
-            toolsBuilder.OpenComponent<DropDownMenuItems>(57);
-            toolsBuilder.AddAttribute(58, "ChildContent", (RenderFragment)(itemsBuilder =>
-            {
-                itemsBuilder.OpenComponent<DropDownMenuItem>(59);
-                itemsBuilder.AddComponentParameter(60, "Items", toolsMenu);
-                itemsBuilder.CloseComponent();
-            }));
-            toolsBuilder.CloseComponent();
-        }));
-        builder.CloseComponent();
 
         builder.CloseElement();
 

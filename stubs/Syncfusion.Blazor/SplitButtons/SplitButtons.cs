@@ -13,7 +13,6 @@ namespace Syncfusion.Blazor.SplitButtons
 
         [Parameter] public string Text { get; set; }
         [Parameter] public string Id { get; set; }
-        [Parameter] public List<DropDownMenuItem> Items { get; set; }
 
         protected override void OnInitialized() => Owner?.Add(this);
 
