@@ -73,10 +73,11 @@ public static class Procedures
             } });
         });
 
-        // The options of a dropdown field: value and label.
+        // The options of a dropdown field: value and label, for an employee with rights on the table; none for others.
         app.MapPost("/CSSAPI/v2/SP/DropdownOptions/Exec", (ExecRequest request, Store store) =>
         {
-            var field = store.Read<Dictionary<string, List<MetaField>>>("fields.json").GetValueOrDefault(request["tableName"] ?? "")
+            var granted = store.Read<Permissions>("permissions.json").Records.GetValueOrDefault(request["EmpID"] ?? "")?.ContainsKey(request["tableName"] ?? "") == true;
+            var field = !granted ? null : store.Read<Dictionary<string, List<MetaField>>>("fields.json").GetValueOrDefault(request["tableName"] ?? "")
                 ?.FirstOrDefault(f => f.DataKey == request["columnName"]);
             return Results.Json((field?.Catalog ?? new()).Select(o => new { OptionValue = o[0], OptionLabel = o[1] }));
         });

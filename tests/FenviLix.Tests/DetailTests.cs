@@ -14,10 +14,10 @@ public class DetailTests : IClassFixture<CssApiServer>
     readonly CssApiServer server;
     public DetailTests(CssApiServer server) => this.server = server;
 
-    // Opens /DetailsForm/{id}?… as the grid does, signed in as jdoe, and waits until the page shows `loaded`.
-    async Task<(BunitContext ctx, IRenderedComponent<DetailManager> page)> Open(string id, string query, string loaded)
+    // Opens /DetailsForm/{id}?… as the grid does, signed in as jdoe unless a user is given, and waits until the page shows `loaded`.
+    async Task<(BunitContext ctx, IRenderedComponent<DetailManager> page)> Open(string id, string query, string loaded, string user = "jdoe", string password = "Contracts#1")
     {
-        var (state, api) = await server.SignIn();
+        var (state, api) = await server.SignIn(user, password);
         var ctx = new BunitContext();
         ctx.JSInterop.Mode = JSRuntimeMode.Loose;
         ctx.Services.AddSingleton(state);
@@ -43,6 +43,17 @@ public class DetailTests : IClassFixture<CssApiServer>
             "Contract Start Date", "Contract End Date", "Contract Amount", "Auto Renew" }, page.FindAll(".detail-field label").Select(l => l.TextContent));
         var fields = Fields(page);
         Assert.Equal(("Laptop lease", "Lease", "88000", "False"), (fields["Contract Title"], fields["Contract Type ID"], fields["Contract Amount"], fields["Auto Renew"]));
+    }
+
+    [Fact]
+    public async Task Dropdown_labels_come_from_the_signed_in_employees_catalog()
+    {
+        var (ctx, permitted) = await Open("1002", "moduleType=contracts&contractType=5&title=Laptop%20lease", "Type: Lease", "asmith", "Vendors#2");
+        using var _ = ctx;
+        Assert.Equal("Lease", Fields(permitted)["Contract Type ID"]);
+        var (ctx2, other) = await Open("1002", "moduleType=contracts&contractType=5&title=Laptop%20lease", "Type: Lease", "bkeller", "Backup#3");
+        using var __ = ctx2;
+        Assert.Equal("5", Fields(other)["Contract Type ID"]);   // no rights on tblContracts: no catalog
     }
 
     [Fact]

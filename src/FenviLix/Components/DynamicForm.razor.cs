@@ -28,6 +28,7 @@ namespace FenviLix.Components
     public class DynamicForm : ComponentBase
     {
         [Inject] private AppService ApiService { get; set; }
+        [Inject] private AppState AppState { get; set; }
 
         [Parameter] public string Endpoint { get; set; }
         [Parameter] public string RecordId { get; set; }
@@ -146,10 +147,10 @@ namespace FenviLix.Components
         }
 
         /// <summary>
-        /// Builds a fixed parameter list naming the table and column, posts it, and maps each
-        /// option's value to its label. Keys compare case-insensitively, so two options whose
-        /// values differ only in case, or an option with a null value, make ToDictionary throw. The
-        /// whole catalog then comes back empty through the catch.
+        /// Builds a parameter list naming the table, the signed-in employee and the column, posts
+        /// it, and maps each option's value to its label. Keys compare case-insensitively, so two
+        /// options whose values differ only in case, or an option with a null value, make
+        /// ToDictionary throw. The whole catalog then comes back empty through the catch.
         /// </summary>
         public async Task<Dictionary<string, string>> FetchDropdownCatalogAsync(string endpoint, string tableName, string columnName, string fieldId)
         {
@@ -158,7 +159,7 @@ namespace FenviLix.Components
                 Parameters = new List<ApiParameters>
                 {
                     new() { Name = "tableName", Value = tableName },
-                    new() {Name="EmpID", Value = "17882" },
+                    new() {Name="EmpID", Value = AppState.EmpID },
                     new() { Name = "columnName", Value = columnName }
                 },
                 ReturnResult = true
