@@ -112,20 +112,43 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
     }
 
     [Fact]
-    public async Task Csv_tool_lookup_radios_text_after_and_trim_reach_the_file_name_rules()
+    public async Task Csv_tool_lookup_radios_extensions_text_after_and_trim_reach_the_file_name_rules()
     {
         using var ctx = Context();
         var tool = ctx.Render<CSVForm___Copy>();
         var file = MakeFile("Inv 0042 - Final.pdf");
-        Assert.Equal("\"Inv 0042 - Final\"", (await RunTool(tool, file))[1].Split(',')[0]);
-        Input(tool, "folder name").Change("on");
         Assert.Equal("\"Inv 0042 - Final.pdf\"", (await RunTool(tool, file))[1].Split(',')[0]);
+        Input(tool, "folder name").Change("on");
+        Assert.Equal($"\"{Path.GetFileName(temp)}\"", (await RunTool(tool, file))[1].Split(',')[0]);
         Input(tool, "file name").Change("on");
+        Input(tool, "Ignore File Extensions").Change(true);
+        Assert.Equal("\"Inv 0042 - Final\"", (await RunTool(tool, file))[1].Split(',')[0]);
         Input(tool, "Use Text After").Change(true);
         tool.Find("input[placeholder=After]").Change("Inv");
         Assert.Equal("\" 0042 - Final\"", (await RunTool(tool, file))[1].Split(',')[0]);
         Input(tool, "Trim white space").Change(true);
         Assert.Equal("\"0042 - Final\"", (await RunTool(tool, file))[1].Split(',')[0]);
+    }
+
+    [Fact]
+    public async Task Csv_tool_last_occurrence_make_numeric_and_padding_shape_the_lookup()
+    {
+        using var ctx = Context();
+        var tool = ctx.Render<CSVForm___Copy>();
+        var file = MakeFile("Inv_2024_00042.pdf");
+        Input(tool, "Ignore File Extensions").Change(true);
+        Input(tool, "Use Text After").Change(true);
+        tool.Find("input[placeholder=After]").Change("_");
+        Input(tool, "Last Occurrence").Change("on");
+        Assert.Equal("\"00042\"", (await RunTool(tool, file))[1].Split(',')[0]);
+        Input(tool, "Make numeric").Change(true);
+        Assert.Equal("\"42\"", (await RunTool(tool, file))[1].Split(',')[0]);
+        Input(tool, "Add padding").Change(true);
+        tool.Find("input[placeholder=Length]").Change("6");
+        tool.Find("input[placeholder=Character]").Change("0");
+        Assert.Equal("\"000042\"", (await RunTool(tool, file))[1].Split(',')[0]);
+        Input(tool, "End").Change("on");
+        Assert.Equal("\"420000\"", (await RunTool(tool, file))[1].Split(',')[0]);
     }
 
     [Fact]

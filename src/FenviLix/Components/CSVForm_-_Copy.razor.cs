@@ -100,7 +100,7 @@ namespace FenviLix.Components
 
         private bool addPadding = false;
         private bool paddingBeginning = true;
-        private bool paddingEnd = true;
+        private bool paddingEnd = false;
         /// <summary>
         /// Padding length and character are kept here as the raw strings typed in. onChange fills
         /// them under the keys "paddingLength" and "paddingChar", which, unlike the other keys,
@@ -134,7 +134,7 @@ namespace FenviLix.Components
         /// <summary>
         /// Produces one CSV line per path, in the order given, and writes them all at once, after a
         /// header row, which the importer skips. For example, with only
-        /// MakeNumeric on, C:\In\Inv 00042.pdf becomes the line "00042","C:\In\Inv 00042.pdf".
+        /// MakeNumeric on, C:\In\Inv 00042.pdf becomes the line "42","C:\In\Inv 00042.pdf".
         /// </summary>
         private async Task CreateCsv(List<string> fileNames)
         {
@@ -178,9 +178,9 @@ namespace FenviLix.Components
         /// Derives the lookup value by running the name through a fixed chain: base name, remove
         /// text, cut before a marker, cut after a marker, trim, keep digits, pad. Each step works
         /// on the previous step's output, so the order decides the result. For example, C:\Docs\Inv
-        /// 00042 - Final.pdf with RemoveText "Inv", TextBefore " - ", trim and left padding to 8
-        /// with '0' gives "Inv 00042 - Final", then " 00042 - Final", then " 00042", then "00042",
-        /// then "00000042".
+        /// 00042 - Final.pdf with IgnoreExtensions, RemoveText "Inv", TextBefore " - ", trim and
+        /// left padding to 8 with '0' gives "Inv 00042 - Final", then " 00042 - Final", then
+        /// " 00042", then "00042", then "00000042".
         /// </summary>
         private string? ParseFileName(string filePath, CsvParseOptions o)
         {
@@ -190,19 +190,19 @@ namespace FenviLix.Components
 
             string baseName;
 
-            // When LookupInFolder is set, GetFileName keeps the extension, so C:\A\Report_7.pdf
-            // gives "Report_7.pdf". Otherwise it gives "Report_7". Neither branch reads any
-            // directory name.
+            // When LookupInFolder is set, the value starts from the name of the folder holding the
+            // file, so C:\A\Report_7.pdf gives "A". Otherwise it is the file name, "Report_7.pdf",
+            // or "Report_7" when IgnoreExtensions is set.
             if (o.LookupInFolder)
             {
                                 
-                baseName = System.IO.Path.GetFileName(filePath);
+                baseName = System.IO.Path.GetFileName(System.IO.Path.GetDirectoryName(filePath));
             }
             else
             {
                 // Only the last extension is dropped: "a.tar.gz" gives "a.tar", and
                 // "Inv.2024.01.pdf" gives "Inv.2024.01".
-                baseName = System.IO.Path.GetFileNameWithoutExtension(filePath); // "My-Report_2024"
+                baseName = o.IgnoreExtensions ? System.IO.Path.GetFileNameWithoutExtension(filePath) : System.IO.Path.GetFileName(filePath); // "My-Report_2024" or "My-Report_2024.pdf"
             }
 
             Console.WriteLine("[1] Base name: " + baseName);
@@ -216,13 +216,13 @@ namespace FenviLix.Components
                 Console.WriteLine("[2] RemoveText aplicado: " + baseName);
             }
 
-            // Keeps only the text before the first match of TextBefore, using a case-sensitive
-            // search. If the marker is absent, the name is left untouched. With "Inv 00042 -
-            // Final" and " - ", the match is at index 9, giving "Inv 00042". A marker at index 0
-            // leaves an empty string.
+            // Keeps only the text before the first match of TextBefore (the last one with
+            // LastOccurrence), using a case-sensitive search. If the marker is absent, the name is
+            // left untouched. With "Inv 00042 - Final" and " - ", the match is at index 9, giving
+            // "Inv 00042". A marker at index 0 leaves an empty string.
             if (o.UseTextBefore && !string.IsNullOrWhiteSpace(o.TextBefore))
             {
-                var index = baseName.IndexOf(o.TextBefore);
+                var index = o.LastOccurrence ? baseName.LastIndexOf(o.TextBefore) : baseName.IndexOf(o.TextBefore);
                 if (index > -1)
                 {
                     baseName = baseName.Substring(0, index);
@@ -230,14 +230,14 @@ namespace FenviLix.Components
                 }
             }
 
-            // Keeps only the text after the first match of TextAfter. Because it runs after the
-            // before-cut, it searches the already shortened text: "A-123_X" with before "_" and
-            // after "-" first becomes "A-123" and then "123". With "Inv_2024_v2" and "_", the
-            // index is 3, so Substring(4) gives "2024_v2". A marker at the very end leaves an
-            // empty string.
+            // Keeps only the text after the first match of TextAfter (the last one with
+            // LastOccurrence). Because it runs after the before-cut, it searches the already
+            // shortened text: "A-123_X" with before "_" and after "-" first becomes "A-123" and
+            // then "123". With "Inv_2024_v2" and "_", the index is 3, so Substring(4) gives
+            // "2024_v2". A marker at the very end leaves an empty string.
             if (o.UseTextAfter && !string.IsNullOrWhiteSpace(o.TextAfter))
             {
-                var index = baseName.IndexOf(o.TextAfter);
+                var index = o.LastOccurrence ? baseName.LastIndexOf(o.TextAfter) : baseName.IndexOf(o.TextAfter);
                 if (index > -1)
                 {
                     baseName = baseName.Substring(index + o.TextAfter.Length);
@@ -254,15 +254,15 @@ namespace FenviLix.Components
                 Console.WriteLine("[5] Trim aplicado: " + baseName);
             }
 
-            // \d+ takes the first run of consecutive digits and keeps it exactly as found, leading
-            // zeros included. "ab007cd12" gives "007", and later runs are dropped. In .NET, \d
+            // \d+ takes the first run of consecutive digits without its leading zeros, keeping one
+            // 0 for a run of zeros. "ab007cd12" gives "7", and later runs are dropped. In .NET, \d
             // also matches Unicode decimal digits, not only 0 to 9.
             if (o.MakeNumeric)
             {
                 var onlyDigits = Regex.Match(baseName, @"\d+");
                 if (onlyDigits.Success)
                 {
-                    baseName = onlyDigits.Value;
+                    baseName = onlyDigits.Value.TrimStart('0').PadLeft(1, '0');
                     Console.WriteLine("[6] Dígitos encontrados: " + baseName);
                 }
                 else
@@ -328,9 +328,10 @@ namespace FenviLix.Components
         }
 
         /// <summary>
-        /// Routes a control's change event into parseOptions, or into the padding fields, by a
-        /// string key. Boolean keys count as true for "true", "on" or "1", and as false for any
-        /// other text. A key with no case leaves everything unchanged.
+        /// Routes a control's change event into parseOptions (the padding length and character
+        /// also into the page's fields) by a string key. Boolean keys count as true for "true",
+        /// "on" or "1", and as false for any other text. A key with no case leaves everything
+        /// unchanged.
         /// </summary>
         private void onChange(ChangeEventArgs args, string property)
         {
@@ -358,6 +359,20 @@ namespace FenviLix.Components
                     case "UseTextAfter":
                         parseOptions.UseTextAfter = value == "true" || value == "on" || value == "1";
                         break;
+                    case "FirstOccurrence":
+                        parseOptions.FirstOccurrence = value == "true" || value == "on" || value == "1";
+                        parseOptions.LastOccurrence = !parseOptions.FirstOccurrence;
+                        break;
+                    case "LastOccurrence":
+                        parseOptions.LastOccurrence = value == "true" || value == "on" || value == "1";
+                        parseOptions.FirstOccurrence = !parseOptions.LastOccurrence;
+                        break;
+                    case "UseRegex":
+                        parseOptions.UseRegex = value == "true" || value == "on" || value == "1";
+                        break;
+                    case "ProcessSubFolders":
+                        parseOptions.ProcessSubFolders = value == "true" || value == "on" || value == "1";
+                        break;
                     case "TrimWhiteSpace":
                         parseOptions.TrimWhiteSpace = value == "true" || value == "on" || value == "1";
                         break;
@@ -369,9 +384,11 @@ namespace FenviLix.Components
                         break;
                     case "PaddingBeginning":
                         parseOptions.PaddingBeginning = value == "true" || value == "on" || value == "1";
+                        parseOptions.PaddingEnd = !parseOptions.PaddingBeginning;
                         break;
                     case "PaddingEnd":
                         parseOptions.PaddingEnd = value == "true" || value == "on" || value == "1";
+                        parseOptions.PaddingBeginning = !parseOptions.PaddingEnd;
                         break;
                     // Text settings take the original args.Value rather than the lowered copy, so
                     // their case survives. This matters because the IndexOf and Replace steps in
@@ -385,13 +402,16 @@ namespace FenviLix.Components
                     case "TextAfter":
                         parseOptions.TextAfter = args.Value?.ToString();
                         break;
-                    // Unlike the entries above, these two land in the page's string fields and not
-                    // in parseOptions.
+                    // These two are kept in the page's string fields as typed and reach parseOptions
+                    // as a number (0, no padding, when it is not one) and as their first character
+                    // (a space when empty).
                     case "paddingLength":
                         paddingLength = args.Value?.ToString();
+                        parseOptions.PaddingLength = int.TryParse(paddingLength, out var length) ? Math.Max(length, 0) : 0;
                         break;
                     case "paddingChar":
                         paddingChar = args.Value?.ToString();
+                        parseOptions.PaddingChar = string.IsNullOrEmpty(paddingChar) ? ' ' : paddingChar[0];
                         break;
                 }
             }
@@ -400,9 +420,9 @@ namespace FenviLix.Components
         /// <summary>
         /// A single options object for the lifetime of the page. onChange mutates it and
         /// ParseFileName reads it on every CreateCsv, so settings carry over between runs until
-        /// they are changed.
+        /// they are changed. Padding starts at the beginning, as the Beginning radio shows.
         /// </summary>
-        CsvParseOptions parseOptions = new();
+        CsvParseOptions parseOptions = new() { PaddingBeginning = true };
 
         /// <summary>
         /// Opens the picker through FilePickerLauncherService. The local list shadows the field of
@@ -648,24 +668,54 @@ namespace FenviLix.Components
                             __builder5.AddAttribute(171, "class", "massimportform-section");
                             __builder5.OpenElement(172, "div");
                             __builder5.AddAttribute(173, "class", "massimportform-checkbox-placeholder");
-                            // Beginning and End share the group "paddingPosition". Both bound
-                            // fields start true, and ParseFileName gives Beginning priority when
-                            // both flags are set.
+                            // Beginning and End share the group "paddingPosition". Beginning
+                            // starts selected, and choosing one clears the other's flag in
+                            // parseOptions.
                             global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfRadioButton_11(__builder5, 174, 175, "Beginning", 176, "paddingPosition", 177, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "PaddingBeginning"); }), 178, paddingBeginning, 179, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => paddingBeginning = __value, paddingBeginning)), 180, () => paddingBeginning);
                             __builder5.AddMarkupContent(181, "\r\n                                    ");
                             global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfRadioButton_12(__builder5, 182, 183, "End", 184, "paddingPosition", 185, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "PaddingEnd"); }), 186, paddingEnd, 187, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => paddingEnd = __value, paddingEnd)), 188, () => paddingEnd);
                             __builder5.CloseElement();
-                            __builder5.CloseElement();
-                            __builder5.AddMarkupContent(189, "\r\n\r\n                            \r\n                            ");
+                            __builder5.AddMarkupContent(189, "\r\n                                ");
                             __builder5.OpenElement(190, "div");
-                            __builder5.AddAttribute(191, "class", "massimportform-actions");
+                            __builder5.AddAttribute(191, "class", "massimportform-checkbox-placeholder");
+                            // Add padding switches the padding step on. Length and Character are
+                            // bound to paddingLength and paddingChar, and onChange passes them on
+                            // to parseOptions under "paddingLength" and "paddingChar".
+                            __builder5.OpenComponent<global::Syncfusion.Blazor.Buttons.SfCheckBox<bool>>(192);
+                            __builder5.AddComponentParameter(193, "Label", "Add padding");
+                            __builder5.AddComponentParameter(194, "onchange", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "AddPadding"); }));
+                            __builder5.AddComponentParameter(195, "Checked", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(addPadding));
+                            __builder5.AddComponentParameter(196, "CheckedChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<bool>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => addPadding = __value, addPadding))));
+                            __builder5.AddComponentParameter(197, "CheckedExpression", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Linq.Expressions.Expression<global::System.Func<bool>>>(() => addPadding));
+                            __builder5.CloseComponent();
+                            __builder5.OpenComponent<global::Syncfusion.Blazor.Inputs.SfTextBox>(198);
+                            __builder5.AddComponentParameter(199, "CssClass", "inline-box");
+                            __builder5.AddComponentParameter(200, "Placeholder", "Length");
+                            __builder5.AddComponentParameter(201, "onchange", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "paddingLength"); }));
+                            __builder5.AddComponentParameter(202, "Value", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(paddingLength));
+                            __builder5.AddComponentParameter(203, "ValueChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<string>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => paddingLength = __value, paddingLength))));
+                            __builder5.AddComponentParameter(204, "ValueExpression", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Linq.Expressions.Expression<global::System.Func<string>>>(() => paddingLength));
+                            __builder5.CloseComponent();
+                            __builder5.OpenComponent<global::Syncfusion.Blazor.Inputs.SfTextBox>(205);
+                            __builder5.AddComponentParameter(206, "CssClass", "inline-box");
+                            __builder5.AddComponentParameter(207, "Placeholder", "Character");
+                            __builder5.AddComponentParameter(208, "onchange", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "paddingChar"); }));
+                            __builder5.AddComponentParameter(209, "Value", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(paddingChar));
+                            __builder5.AddComponentParameter(210, "ValueChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<string>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => paddingChar = __value, paddingChar))));
+                            __builder5.AddComponentParameter(211, "ValueExpression", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Linq.Expressions.Expression<global::System.Func<string>>>(() => paddingChar));
+                            __builder5.CloseComponent();
+                            __builder5.CloseElement();
+                            __builder5.CloseElement();
+                            __builder5.AddMarkupContent(212, "\r\n\r\n                            \r\n                            ");
+                            __builder5.OpenElement(213, "div");
+                            __builder5.AddAttribute(214, "class", "massimportform-actions");
                             // The Create CSV button runs OnCreateCsv on click. OnClick is a typed
                             // EventCallback<MouseEventArgs>, and the parameterless handler is
                             // adapted to it.
-                            __builder5.OpenComponent<global::Syncfusion.Blazor.Buttons.SfButton>(192);
-                            __builder5.AddComponentParameter(193, "CssClass", "e-primarymassive");
-                            __builder5.AddComponentParameter(194, "Content", "Create CSV");
-                            __builder5.AddComponentParameter(195, "OnClick", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new global::System.Func<global::System.Threading.Tasks.Task>(OnCreateCsv))));
+                            __builder5.OpenComponent<global::Syncfusion.Blazor.Buttons.SfButton>(215);
+                            __builder5.AddComponentParameter(216, "CssClass", "e-primarymassive");
+                            __builder5.AddComponentParameter(217, "Content", "Create CSV");
+                            __builder5.AddComponentParameter(218, "OnClick", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, new global::System.Func<global::System.Threading.Tasks.Task>(OnCreateCsv))));
                             __builder5.CloseComponent();
                             __builder5.CloseElement();
                             __builder5.CloseElement();
