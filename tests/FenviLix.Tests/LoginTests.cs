@@ -78,6 +78,10 @@ public class LoginTests : IClassFixture<CssApiServer>
         page.WaitForAssertion(() => Assert.Contains("The password is incorrect", page.Find(".e-dialog").TextContent), TimeSpan.FromSeconds(10));
         Assert.EndsWith("/", nav.Uri);
 
+        // A mistyped address: no token, the same error dialog.
+        var typo = Submit(ctx, "http://contracts server", "jdoe", "Contracts#1");
+        typo.WaitForAssertion(() => Assert.Contains("The password is incorrect", typo.Find(".e-dialog").TextContent), TimeSpan.FromSeconds(10));
+
         var empty = Submit(ctx, server.Url, "");
         Assert.Contains("Username is required", empty.Find(".validation-errors").TextContent);
         Assert.Empty(empty.FindAll(".e-dialog"));

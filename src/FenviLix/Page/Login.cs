@@ -174,7 +174,7 @@ namespace FenviLix.Page
                     form.AddComponentReferenceCapture(103, value => TxtUrl2 = (SfTextBox)value);
                     form.CloseComponent();
                     form.OpenComponent<ValidationMessage<string>>(104);
-                    form.AddComponentParameter(105, "For", (Expression<Func<string>>)(() => SSOModel.Url));
+                    form.AddComponentParameter(105, "For", (Expression<Func<string>>)(() => loginModel.Url));
                     form.CloseComponent();
                     form.CloseElement();
 
@@ -281,11 +281,19 @@ namespace FenviLix.Page
 
                 _spinnerClass = "spinner-border spinner-border-sm";
 
-                var loginresponse = await AuthService.GetManifestAsync(loginModel.Url);
-                var token = await AuthService.GetAuthTokenAsync(loginresponse.ApiUrl, "password", loginModel.UserName, loginModel.Password, "stored-proc", null);
+                string? token = null;
+                try
+                {
+                    var loginresponse = await AuthService.GetManifestAsync(loginModel.Url);
+                    token = await AuthService.GetAuthTokenAsync(loginresponse.ApiUrl, "password", loginModel.UserName, loginModel.Password, "stored-proc", null);
+                }
+                catch (Exception)
+                {
+                    // An address that cannot be reached or read gives no token: the login error below shows.
+                }
                 if (token != null)
                 {
-
+                    AppState.Login();
                     NavManager.NavigateTo("/data-assistance", false);
 
 
@@ -297,7 +305,6 @@ namespace FenviLix.Page
                         await loginErrorDialog.ShowAsync();
                     }
                 }
-                AppState.Login();
             }
         }
         SfDialog loginErrorDialog;
@@ -334,7 +341,7 @@ namespace FenviLix.Page
 
             if (token != null)
             {
-
+                AppState.Login();
                 NavManager.NavigateTo("/data-assistance", false);
 
 
@@ -346,7 +353,6 @@ namespace FenviLix.Page
                     await loginErrorDialog.ShowAsync();
                 }
             }
-            AppState.Login();
 
         }
         private async void AddUrlIcon()
