@@ -129,6 +129,20 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
     }
 
     [Fact]
+    public async Task File_picker_returns_a_picked_pdf_with_its_bytes()
+    {
+        var pdf = Path.Combine(temp, "scan.pdf");
+        var bytes = "%PDF-1.4\n%"u8.ToArray().Concat(new byte[] { 0xE2, 0xE3, 0xCF, 0xD3, 0x0A, 0x00, 0xFF }).ToArray();
+        File.WriteAllBytes(pdf, bytes);
+        Environment.SetEnvironmentVariable("FENVILIX_PICK_FILES", pdf);
+        CssApiServer.StartApp();
+        using var ctx = Context();
+        var picked = Assert.Single(await ctx.Services.GetRequiredService<IFilePickerService>().PickMultipleFilesAsync());
+        Assert.Equal(pdf, picked.FileName);
+        Assert.Equal(bytes, picked.Content);
+    }
+
+    [Fact]
     public async Task Job_importer_loads_the_tools_csv_with_every_file_and_uploads_each_to_its_record()
     {
         var (state, api) = await server.SignIn();

@@ -3,6 +3,6 @@ namespace FenviLix.Models
     public class FileContent
     {
         public string FileName { get; set; }
-        public string Content { get; set; }
+        public byte[] Content { get; set; }
     }
 }

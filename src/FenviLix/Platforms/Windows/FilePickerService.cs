@@ -1,9 +1,9 @@
 /*
  * Shows Windows file and folder pickers owned by the app's first MAUI window and returns either
- * the text of the chosen files or the chosen folder path. Both methods look up the first window
+ * the content of the chosen files or the chosen folder path. Both methods look up the first window
  * and its native handle, and both return an empty result if that window or its platform view is
  * not ready yet. The handle is attached to each picker before it is shown, because a WinUI picker
- * in a desktop app needs an owner window. Each picked file is read fully as text into a
+ * in a desktop app needs an owner window. Each picked file is read fully, as its bytes, into a
  * FileContent entry.
  */
 using FenviLix.Models;
@@ -50,17 +50,17 @@ public class FilePickerService : IFilePickerService
 
         foreach (var file in selectedFiles)
         {
-            // Each file is read through a StreamReader as text, whatever its extension, and its
+            // Each file is copied as its bytes, so a PDF or Excel file stays intact, and its
             // streams are disposed at the end of each loop pass, so only one file is open at a
             // time.
             using var stream = await file.OpenStreamForReadAsync();
-            using var reader = new StreamReader(stream);
-            var content = await reader.ReadToEndAsync();
+            using var content = new MemoryStream();
+            await stream.CopyToAsync(content);
 
             fileContents.Add(new FileContent
             {
                 FileName = file.Path,
-                Content = content
+                Content = content.ToArray()
             });
         }
 
