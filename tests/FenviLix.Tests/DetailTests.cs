@@ -95,6 +95,8 @@ public class DetailTests : IClassFixture<CssApiServer>
         page.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(docx.ToArray(), name + ".docx"));
         page.WaitForAssertion(() => Assert.Contains(page.FindAll("li"), li => li.TextContent.StartsWith(name + ".docx")));
 
+        // The text file is saved over an older, longer file of that name.
+        File.WriteAllText(Path.Combine(folder, name + ".txt"), "an older file of this name, longer than the new one");
         foreach (var (file, bytes) in new[] { (name + ".txt", System.Text.Encoding.UTF8.GetBytes(text)), (name + ".docx", docx.ToArray()) })
         {
             await page.InvokeAsync(() => page.FindAll("li").Single(li => li.TextContent.StartsWith(file)).QuerySelector("button").Click());

@@ -2,7 +2,7 @@
  * Saves a byte array through a Windows save dialog owned by the app's first window and returns the
  * chosen path, or null. The dialog offers a single file type taken from the name's extension. Once
  * a target is picked, an empty payload is only noted in a warning log on the desktop. Otherwise an
- * info line is logged and the bytes are written.
+ * info line is logged and the bytes replace the file's content.
  */
 using System;
 using System.IO;
@@ -54,6 +54,8 @@ namespace FenviLix.Platforms.Windows.Picker
                 File.AppendAllText(logPath, $"[INFO] Saving {fileName} at {DateTime.Now} to {file.Path}\n");
 
                 using var stream = await file.OpenStreamForWriteAsync();
+                // The stream opens on the file's old content: cut it, so a longer old file leaves no bytes behind.
+                stream.SetLength(0);
                 await stream.WriteAsync(fileBytes, 0, fileBytes.Length);
                 return file.Path;
             }
