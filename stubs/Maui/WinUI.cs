@@ -1,9 +1,11 @@
 // Stand-in for the Windows App SDK (WinUI 3) members the program calls: the XAML Application with its
-// launch event, and MAUI's WinUI application and window. Launch runs what the runtime's activation does.
+// launch event, the app instance's activation arguments, and MAUI's WinUI application and window. Launch runs
+// what the runtime's activation does: a link (scheme://…) on the command line is a protocol activation.
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Hosting;
+using Microsoft.Windows.AppLifecycle;
 
 namespace Microsoft.UI.Xaml
 {
@@ -22,10 +24,45 @@ namespace Microsoft.UI.Xaml
         {
             bool Option(int i) => args[i].StartsWith("--") || i > 0 && args[i - 1].StartsWith("--") && !args[i - 1].Contains('=');
             HostArgs = args.Where((_, i) => Option(i)).ToArray();
-            OnLaunched(new LaunchActivatedEventArgs(string.Join(" ", args.Where((_, i) => !Option(i)))));
+            var arguments = string.Join(" ", args.Where((_, i) => !Option(i)));
+            // As on Windows, a protocol activation brings its link through AppInstance and no launch arguments.
+            var protocol = Uri.TryCreate(arguments, UriKind.Absolute, out var link) && !link.IsFile;
+            AppInstance.Activation = new AppActivationArguments
+            {
+                Kind = protocol ? ExtendedActivationKind.Protocol : ExtendedActivationKind.Launch,
+                Data = protocol ? new global::Windows.ApplicationModel.Activation.ProtocolActivatedEventArgs(link) : null
+            };
+            OnLaunched(new LaunchActivatedEventArgs(protocol ? "" : arguments));
         }
 
         internal static string[] HostArgs { get; private set; } = Array.Empty<string>();
+    }
+}
+
+namespace Microsoft.Windows.AppLifecycle
+{
+    public enum ExtendedActivationKind { Launch = 0, Protocol = 4 }
+
+    public class AppActivationArguments
+    {
+        public ExtendedActivationKind Kind { get; init; }
+        public object Data { get; init; }
+    }
+
+    public class AppInstance
+    {
+        internal static AppActivationArguments Activation { get; set; } = new();
+        public static AppInstance GetCurrent() => new();
+        public AppActivationArguments GetActivatedEventArgs() => Activation;
+    }
+}
+
+namespace Windows.ApplicationModel.Activation
+{
+    public class ProtocolActivatedEventArgs
+    {
+        public ProtocolActivatedEventArgs(Uri uri) => Uri = uri;
+        public Uri Uri { get; }
     }
 }
 

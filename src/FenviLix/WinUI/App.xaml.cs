@@ -1,12 +1,14 @@
 /*
- * WinUI entry point that hosts the MAUI app built by MauiProgram and checks launch arguments for a
- * custom-scheme link. OnLaunched lets the base class start MAUI first. It then passes arguments
- * that start with the scheme prefix to a parser, which reads the id query value and only writes it
- * to the console.
+ * WinUI entry point that hosts the MAUI app built by MauiProgram and checks for a custom-scheme
+ * link: the protocol activation's link, else the launch arguments. OnLaunched lets the base class
+ * start MAUI first. It then passes a link that starts with the scheme prefix to a parser, which
+ * reads the id query value and only writes it to the console.
  */
 using Microsoft.Maui.Controls;
+using Microsoft.Windows.AppLifecycle;
 using System;
 using System.Web;
+using Windows.ApplicationModel.Activation;
 
 namespace FenviLix.WinUI;
 
@@ -26,11 +28,14 @@ public partial class App : MauiWinUIApplication
     {
         base.OnLaunched(args);
 
-        // Check if the app was launched with a protocol activation
-        if (args.Arguments.StartsWith("myapp://"))
+        // Check if the app was launched with a protocol activation: its link comes in the activation
+        // arguments, and the launch arguments are then empty
+        var activation = AppInstance.GetCurrent().GetActivatedEventArgs();
+        var link = activation.Kind == ExtendedActivationKind.Protocol ? ((ProtocolActivatedEventArgs)activation.Data).Uri.AbsoluteUri : args.Arguments;
+        if (link.StartsWith("myapp://"))
         {
             // Handle the URI and extract any parameters
-            HandleProtocolActivation(args.Arguments);
+            HandleProtocolActivation(link);
         }
     }
 
