@@ -206,7 +206,7 @@ namespace FenviLix.Page
                 DashboardData.ChartData.Add(new ChartItem { Category = "Contracts", Count = contractCount });
 
                 var requestFields = new List<string> { "COUNT" };
-                var requestCount = await dynamicDashboard.FetchSummaryAsync(requestFields, "/CSSAPI/v2/vw_ContractExternalRequest/Schema");
+                var requestCount = await dynamicDashboard.FetchSummaryAsync(requestFields, "/CSSAPI/v2/vw_ContractExternalRequest/Get");
                 DashboardData.SummaryCards.Add(new SummaryCardModel { Title = "Requests", Count = requestCount, IconCss = "fas fa-file-alt" });
                 DashboardData.ChartData.Add(new ChartItem { Category = "Requests", Count = requestCount });
 
