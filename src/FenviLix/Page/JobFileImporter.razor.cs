@@ -306,6 +306,7 @@ namespace FenviLix.Page
                 }
             }
 
+            LoadLogFromFile();
             await JS.InvokeVoidAsync("showCustomToast", "The Import was successfully created.");
             await GridRef.Refresh();
             // Final update to trigger rerender
