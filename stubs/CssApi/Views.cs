@@ -1,4 +1,4 @@
-// Stand-in CSSAPI server: POST /CSSAPI/v2/{view}/Get (and /Schema) over the seed rows of a view: a lone COUNT field
+// Stand-in CSSAPI server: POST /CSSAPI/v2/{view}/Get over the seed rows of a view: a lone COUNT field
 // asks for the number of rows; otherwise the requested fields under their aliases, filtered by the Clause rules and
 // paged by StartIndex/length.
 using System.Globalization;
@@ -43,7 +43,6 @@ public static class Views
                 : fields.ToDictionary(f => f.Alias ?? f.Attribute, f => r.TryGetValue(f.Attribute, out var v) ? (object)v : null)));
         }
         app.MapPost("/CSSAPI/v2/{view}/Get", Get);
-        app.MapPost("/CSSAPI/v2/{view}/Schema", Get);
     }
 
     // A group of rules (Condition AND/OR) or one rule: Field Operator Value.
