@@ -1,7 +1,7 @@
 // Stand-in CSSAPI server: what the backup manager reads. GET /CSSAPI/v2/EntityList and /CSSAPI/v2/Views/ViewList
-// (data/catalog.json), the columns of a view (POST /CSSAPI/v2/Views/{view}/Fields) and the field metadata of a
-// table (SP 971D6089-…, parameter tableName), both described from the seed rows of data/views/ unless
-// data/fields.json describes the table.
+// (data/catalog.json), the columns of a view (POST /CSSAPI/v2/Views/{view}/Fields, paged by StartIndex/length) and
+// the field metadata of a table (SP 971D6089-…, parameter tableName), both described from the seed rows of
+// data/views/ unless data/fields.json describes the table.
 using System.Text.Json;
 
 namespace CssApi;
@@ -37,14 +37,14 @@ public static class Backup
         app.MapGet("/CSSAPI/v2/EntityList", (Store store) => Results.Json(store.Read<Catalog>("catalog.json").Entities));
         app.MapGet("/CSSAPI/v2/Views/ViewList", (Store store) => Results.Json(store.Read<Catalog>("catalog.json").Views));
 
-        app.MapPost("/CSSAPI/v2/Views/{view}/Fields", (string view, Store store) =>
+        app.MapPost("/CSSAPI/v2/Views/{view}/Fields", (string view, GetRequest request, Store store) =>
         {
             var rows = store.Rows(view);
             return rows == null ? Results.NotFound() : Results.Json(Columns(rows).Select((c, i) => new
             {
                 Name = c.Name, DBType = c.Type, OrdinalPosition = i + 1,
                 IsNullable = rows.Any(r => !r.TryGetValue(c.Name, out var v) || v.ValueKind == JsonValueKind.Null),
-            }));
+            }).Skip(request?.StartIndex ?? 0).Take(request?.Length ?? int.MaxValue));
         });
 
         // Field metadata of a table, named by its EntityName (or its API name).

@@ -52,7 +52,7 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
             .AddSingleton<IFileSaver, WindowsFileSaver>().AddSingleton<FilePickerLauncherService>();
         page = ctx.Render<BackupManager>();
         Do(() => page.FindAll(".e-multi-select-wrapper")[0].Click());
-        Do(() => Assert.Equal(5, page.FindAll(".e-list-item").Count));
+        Do(() => Assert.Equal(6, page.FindAll(".e-list-item").Count));
         Do(() => page.FindAll(".e-multi-select-wrapper")[0].Click());
     }
 
@@ -113,7 +113,8 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
         await Open();
         Do(() => page.FindAll(".e-multi-select-wrapper")[0].Click());
         Assert.Equal(new[] { "Contracts-tblContracts", "Customers-tblCustomers", "Departments-tblDepartments",
-            "vw_Contracts_All - All contracts", "vw_VendorCustomers - Vendor customers" }, page.FindAll(".e-list-item").Select(l => l.TextContent.Trim()));
+            "vw_ContractAttributes - Contract attributes", "vw_Contracts_All - All contracts", "vw_VendorCustomers - Vendor customers" },
+            page.FindAll(".e-list-item").Select(l => l.TextContent.Trim()));
         Assert.Equal(new[] { "Entities", "Views" }, page.FindAll(".e-list-group-item").Select(g => g.TextContent));
         Do(() => page.FindAll(".e-toolbar-item")[2].Click());
         Assert.Equal("Logs", page.FindAll(".section-breadcrumb a").Last().TextContent);
@@ -177,6 +178,17 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
         Click("Clear Filters");
         Do(() => Assert.Empty(Read(Assert.Single(JobFiles)).Filters));
         Do(() => Assert.Empty(page.FindAll("[role=dialog]")));
+    }
+
+    [Fact]
+    public async Task Filters_of_a_view_offer_its_columns_read_page_by_page()
+    {
+        await Open();
+        Click("Create New Backup Job");
+        Pick(0, "vw_ContractAttributes");   // 520 columns: two pages of the view's column list
+        Click("Apply Filters");
+        Click("Add Condition");
+        Do(() => Assert.Equal(520, page.Find(".e-rule-container select").Children.Length));
     }
 
     [Fact]

@@ -117,8 +117,9 @@ namespace FenviLix.Components
         }
 
         /// <summary>
-        /// Posts a request with no body and collects the returned view columns; a reply of fewer
-        /// than 500 rows, or none, ends the loop, and any exception yields an empty list.
+        /// Posts a request with only the paging keys and collects the returned view columns; a
+        /// reply of fewer than 500 rows, or none, ends the loop, and any exception yields an empty
+        /// list.
         /// </summary>
         public async Task<List<MetaViewDto>> FetchFieldMetaAsyncView(string endpoint)
         {
@@ -130,7 +131,7 @@ namespace FenviLix.Components
 
                 while (true)
                 {
-                    var fields = await ApiService.SendRequest<List<MetaViewDto>>(endpoint, HttpMethod.Post, null);
+                    var fields = await ApiService.SendRequest<List<MetaViewDto>>(endpoint, HttpMethod.Post, CloneWithPagination(new { }, startIndex, 500));
 
                     if (fields == null || !fields.Any())
                         break;

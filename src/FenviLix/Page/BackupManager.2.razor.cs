@@ -228,12 +228,13 @@ namespace FenviLix.Page
             {
                 // Matches the selection by API name or display name, then loads that entry's
                 // EntityName; a grouped name such as "Sales - Orders" becomes "Orders" after the
-                // split on '-' and the trim.
+                // split on '-' and the trim. A view's label ("vwAbc - Abc") stays whole, and
+                // BuildQueryBuilderColumnsAsync keeps its view name.
                 var apiName = Filtered?.FirstOrDefault(f => f.EntityNameForAPI == selectedEntityIDropdown
                                                          || f.EntityNameDisplay == selectedEntityIDropdown)?.EntityName;
 
                 // Normaliza si venía como "Group-Tabla"
-                if (!string.IsNullOrWhiteSpace(apiName) && apiName.Contains('-'))
+                if (!string.IsNullOrWhiteSpace(apiName) && apiName.Contains('-') && !apiName.StartsWith("vw", StringComparison.OrdinalIgnoreCase))
                     apiName = apiName.Split('-').Last().Trim();
 
                 if (!string.IsNullOrWhiteSpace(apiName))
