@@ -155,6 +155,26 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
     }
 
     [Fact]
+    public async Task A_job_whose_settings_file_or_folder_was_removed_saves_anew_and_still_opens()
+    {
+        await Open();
+        CreateJob("Kept");
+        var job = Read(Assert.Single(JobFiles));
+        OpenJob();
+        File.Delete(JobFiles[0]);
+        Click("Save Job");
+        Do(() => Assert.Contains("Job updated successfully.", page.Find(".success-dialog").TextContent));
+        var saved = Read(Assert.Single(JobFiles));
+        Assert.Equal((job.JobId, "Kept", Output), (saved.JobId, saved.Name, saved.Outputfolder));
+        Click("OK", ".success-dialog");
+
+        Directory.Delete(Settings, true);
+        Click("Run Job");
+        Click("Save Job");
+        Do(() => Assert.Contains("Job Name is required.", page.Find(".validation-dialog").TextContent));
+    }
+
+    [Fact]
     public async Task Filters_show_the_tables_fields_are_saved_with_the_job_restored_on_reopening_and_cleared()
     {
         await Open();

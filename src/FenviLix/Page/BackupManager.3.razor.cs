@@ -26,7 +26,7 @@ public partial class BackupManager : ComponentBase
         // Carpeta donde guardas los jsons (puede cambiar según tu flujo)
         var jsonDirPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "FenviLix", "Settings");
 
-        if (string.IsNullOrWhiteSpace(jobId))
+        if (string.IsNullOrWhiteSpace(jobId) || !Directory.Exists(jsonDirPath))
             return;
 
         jobId = jobId.Trim();

@@ -163,8 +163,8 @@ namespace FenviLix.Page
             // Write/update JSON to disk
             var opts = new JsonSerializerOptions { WriteIndented = true };
             // Updates write back over the file located above, keeping its original name and
-            // timestamp.
-            if (isUpdate)
+            // timestamp; an update whose file is gone is written as a new file of the same JobId.
+            if (existingPathForJob is not null)
             {
                 // overwrite existing timestamped file (same filename as before)
                 await File.WriteAllTextAsync(existingPathForJob!, JsonSerializer.Serialize(settings, opts));
@@ -573,8 +573,9 @@ namespace FenviLix.Page
                     "Settings"
                 );
 
-                // Uses the same file pattern as SaveJob for the selected row's JobId.
-                var files = Directory.GetFiles(
+                // Uses the same file pattern as SaveJob for the selected row's JobId; a missing
+                // folder has no files.
+                var files = !Directory.Exists(folder) ? Array.Empty<string>() : Directory.GetFiles(
                     folder,
                     $"backup_schedule_config-{SelectedRow.JobId}-*.json"
                 );
