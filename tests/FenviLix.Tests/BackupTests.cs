@@ -212,6 +212,27 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
     }
 
     [Fact]
+    public async Task A_filter_saved_as_a_bare_array_of_rules_filters_the_run_and_opens_in_the_dialog()
+    {
+        await Open();
+        CreateJob("Legacy");
+        var job = Read(JobFiles[0]);
+        job.Filters = new() { ["Contracts"] = "[{\"field\":\"Status\",\"operator\":\"notEqual\",\"value\":\"Pending\",\"type\":\"string\"}]" };
+        File.WriteAllText(JobFiles[0], JsonSerializer.Serialize(job));
+
+        OpenJob();
+        Click("Run Backup Job");
+        Do(() => Assert.Contains("2 tables backed up to " + Output, page.Find(".alert-info").TextContent));
+        var contracts = JsonSerializer.Deserialize<List<Dictionary<string, JsonElement>>>(File.ReadAllText(Directory.GetFiles(Output, "Contracts_*.json").Single()));
+        Assert.Equal(new[] { 1001, 1003, 1004 }, contracts.Select(r => r["Contract_ID"].GetInt32()));
+
+        OpenJob();
+        Click("Apply Filters");
+        Do(() => Assert.Equal("Pending", page.Find(".e-rule-container input").GetAttribute("value")));
+        Assert.Equal(new[] { "Status", "notEqual" }, page.FindAll(".e-rule-container select").Select(s => s.GetAttribute("value")));
+    }
+
+    [Fact]
     public async Task Run_backs_up_the_saved_job_through_its_filter_and_History_shows_the_run_and_its_log()
     {
         await Open();

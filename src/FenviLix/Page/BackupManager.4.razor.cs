@@ -671,15 +671,17 @@ namespace FenviLix.Page
             // --- Deserialize into a ROOT with Condition + Rules ---
             var opts = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
             // The rules are first read as a root object with Condition and Rules, matching
-            // property names without case.
-            QueryBuilderRule? rootRule = JsonSerializer.Deserialize<QueryBuilderRule>(savedJson, opts);
+            // property names without case; a shape that does not fit reads as null.
+            QueryBuilderRule? rootRule = null;
+            try { rootRule = JsonSerializer.Deserialize<QueryBuilderRule>(savedJson, opts); } catch (JsonException) { }
 
             // Support a JSON that is JUST an array (legacy shape)
             if (rootRule is null)
             {
                 // If that yields null, the text is read as a bare rule array and wrapped in an
                 // "and" root when non-empty.
-                var maybeArray = JsonSerializer.Deserialize<List<RuleModel>>(savedJson, opts);
+                List<RuleModel>? maybeArray = null;
+                try { maybeArray = JsonSerializer.Deserialize<List<RuleModel>>(savedJson, opts); } catch (JsonException) { }
                 if (maybeArray is { Count: > 0 })
                 {
                     rootRule = new QueryBuilderRule { Condition = "and", Rules = maybeArray };

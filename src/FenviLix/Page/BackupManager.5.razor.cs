@@ -107,14 +107,17 @@ public partial class BackupManager : ComponentBase
         // the model.
         var options = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
 
-        var root = JsonSerializer.Deserialize<QueryBuilderRule>(rulesJson, options);
+        // A shape that does not fit (such as a bare array) reads as null, so the fallbacks run.
+        QueryBuilderRule root = null;
+        try { root = JsonSerializer.Deserialize<QueryBuilderRule>(rulesJson, options); } catch (JsonException) { }
 
         // Fallback if saved JSON is a plain rules array
         if (root == null)
         {
             // A bare array of rules is wrapped in an "and" group so that the code below always
             // works on one root group.
-            var rulesArray = JsonSerializer.Deserialize<List<RuleModel>>(rulesJson, options);
+            List<RuleModel> rulesArray = null;
+            try { rulesArray = JsonSerializer.Deserialize<List<RuleModel>>(rulesJson, options); } catch (JsonException) { }
             if (rulesArray != null && rulesArray.Count > 0)
             {
                 root = new QueryBuilderRule
@@ -220,12 +223,13 @@ public partial class BackupManager : ComponentBase
 
     /// <summary>
     /// Reads one rule and recurses into any nested rules array, so groups nested at any depth keep
-    /// their structure.
+    /// their structure and their condition.
     /// </summary>
     private static RuleModel ParseRuleModel(JsonElement e)
     {
         var m = new RuleModel
         {
+            Condition = GetStringAny(e, "condition", "Condition"),
             Field = GetStringAny(e, "field", "Field"),
             Label = GetStringAny(e, "label", "Label"),
             Type = GetStringAny(e, "type", "Type"),

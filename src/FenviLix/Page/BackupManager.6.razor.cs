@@ -119,9 +119,10 @@ namespace FenviLix.Page
             }
 
             // Rules starts as null so that a leaf has no child list. It is replaced only when a
-            // "rules" array is present.
+            // "rules" array is present; a nested group keeps its condition.
             var rule = new Syncfusion.Blazor.QueryBuilder.RuleModel
             {
+                Condition = GetStr("condition", "Condition"),
                 Field = GetStr("field", "Field"),
                 Label = GetStr("label", "Label"),
                 Type = GetStr("type", "Type"),

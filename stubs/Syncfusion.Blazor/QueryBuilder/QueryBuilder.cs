@@ -19,6 +19,7 @@ namespace Syncfusion.Blazor.QueryBuilder
 
     public class RuleModel
     {
+        public string Condition { get; set; }
         public string Field { get; set; }
         public string Label { get; set; }
         public string Type { get; set; }
