@@ -233,6 +233,53 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
     }
 
     [Fact]
+    public async Task Filters_saved_for_each_table_of_a_job_are_all_kept_and_applied_by_the_run()
+    {
+        await Open();
+        CreateJob("Both");
+        OpenJob();
+        Click("Apply Filters");
+        AddRule("Status", "notEqual", "Pending");
+        SaveFilters();
+
+        OpenJob();
+        Click("Apply Filters");
+        Do(() => page.Find("[role=dialog] select.e-dropdownlist").Change("Customers"));
+        AddRule("City", "equal", "Denver");
+        SaveFilters();
+        Assert.Equal(new[] { "Contracts", "Customers" }, Read(Assert.Single(JobFiles)).Filters.Keys.Order());
+
+        OpenJob();
+        Click("Run Backup Job");
+        Do(() => Assert.Contains("2 tables backed up to " + Output, page.Find(".alert-info").TextContent));
+        Assert.Equal(3, JsonDocument.Parse(File.ReadAllText(Directory.GetFiles(Output, "Contracts_*.json").Single())).RootElement.GetArrayLength());
+        Assert.Equal(2, JsonDocument.Parse(File.ReadAllText(Directory.GetFiles(Output, "Customers_*.json").Single())).RootElement.GetArrayLength());
+    }
+
+    [Fact]
+    public async Task A_job_saved_after_another_jobs_filter_was_shown_takes_none_of_its_rules()
+    {
+        await Open();
+        CreateJob("Alpha");
+        CreateJob("Bravo");
+        void Run(string name) => Do(() => page.FindAll("tr").Last(r => r.TextContent.Contains(name)).QuerySelector("button").Click());
+        Run("Alpha");
+        Click("Apply Filters");
+        AddRule("Status", "notEqual", "Pending");
+        SaveFilters();
+
+        Run("Bravo");
+        Do(() => Assert.Equal("Bravo", page.Find(".e-input-group input").GetAttribute("value")));
+        Click("Save Job");
+        Do(() => Assert.Contains("Job updated successfully.", page.Find(".success-dialog").TextContent));
+        Click("OK", ".success-dialog");
+        Run("Bravo");
+        Click("Run Backup Job");
+        Do(() => Assert.Contains("2 tables backed up to " + Output, page.Find(".alert-info").TextContent));
+        Assert.Equal(4, JsonDocument.Parse(File.ReadAllText(Directory.GetFiles(Output, "Contracts_*.json").Single())).RootElement.GetArrayLength());
+    }
+
+    [Fact]
     public async Task Run_backs_up_the_saved_job_through_its_filter_and_History_shows_the_run_and_its_log()
     {
         await Open();

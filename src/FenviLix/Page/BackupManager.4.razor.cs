@@ -107,7 +107,7 @@ namespace FenviLix.Page
                 settings.ExpireDate = ExpireDate;
                 settings.Outputfolder = selectedBackupFolder;
                 settings.SelectBackupType = selectedBackUpIds;
-                settings.Filters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                settings.Filters = new Dictionary<string, string>(settings.Filters ?? new(), StringComparer.OrdinalIgnoreCase);
 
                 // IMPORTANT: filters UI handles updating per-entity key later.
             }

@@ -483,6 +483,9 @@ public partial class BackupManager : ComponentBase
         BuildBackupTypeOptions();
         if (id != "")
         {
+            // Rules another job left in the query builder go first, so only this job's saved
+            // filters are shown and saved with it.
+            await ClearQueryBuilderAsync();
             // Selection state is read after this load; the filtering steps below work on whatever
             // it leaves in selectedBackUpIds and selectedEntityIds.
             await LoadBackupHistory(id);
