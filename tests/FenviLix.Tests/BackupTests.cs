@@ -319,6 +319,19 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
     }
 
     [Fact]
+    public async Task History_reads_a_boolean_error_flag_as_Error_when_true_and_Completed_when_false()
+    {
+        var logs = Directory.CreateDirectory(Path.Combine(home, "Documents", "FenviLixBackup", "Logs")).FullName;
+        File.WriteAllText(Path.Combine(logs, "backup_log_20250104_080000.json"), "{\"error\": false}");
+        File.WriteAllText(Path.Combine(logs, "backup_log_20250105_080000.json"), "{\"error\": true}");
+        await Open();
+        Do(() => Assert.Equal(2, page.FindAll(".e-grid").Last().QuerySelectorAll("tbody tr").Length));
+        var rows = page.FindAll(".e-grid").Last().QuerySelectorAll("tbody tr").Select(r => r.TextContent).ToList();
+        Assert.Contains("Error", rows[0]);
+        Assert.Contains("Completed", rows[1]);
+    }
+
+    [Fact]
     public async Task Run_Automatically_asks_for_the_licence_the_server_refuses_and_Save_Job_stays_off()
     {
         await Open();

@@ -98,6 +98,8 @@ namespace FenviLix.Page
                             {
                                 // The first property in document order whose lowercased name is a
                                 // status key wins, so {"success":true,"error":"x"} yields "true".
+                                // A boolean error flag reads the other way round: error true is a
+                                // failure ("false") and error false a success ("true").
                                 foreach (var p in root.EnumerateObject())
                                 {
                                     var key = p.Name.ToLowerInvariant();
@@ -107,8 +109,8 @@ namespace FenviLix.Page
                                         var val = p.Value;
                                         rawStatus = val.ValueKind switch
                                         {
-                                            JsonValueKind.True => "true",
-                                            JsonValueKind.False => "false",
+                                            JsonValueKind.True => key == "error" ? "false" : "true",
+                                            JsonValueKind.False => key == "error" ? "true" : "false",
                                             _ => val.ToString()
                                         };
                                         break;
