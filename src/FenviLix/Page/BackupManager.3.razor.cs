@@ -148,9 +148,9 @@ public partial class BackupManager : ComponentBase
             return $"0 {minute} {hour} 1 * ?";
         }
 
-        // Reached for any other frequency and for Weekly with no days, giving a five-field string
-        // such as "30 14 * * ?".
-        return $"{minute} {hour} * * ?";
+        // Reached for any other frequency and for Weekly with no days, giving a daily seconds-first
+        // string such as "0 30 14 * * ?".
+        return $"0 {minute} {hour} * * ?";
     }
     /// <summary>
     /// Does nothing unless the automatic switch is on and a frequency, a time and at least one
