@@ -42,6 +42,10 @@ namespace FenviLix.Models
         /// </summary>
         public TimeSpan? Time { get; set; }
         public List<string>? Days { get; set; }
+        /// <summary>
+        /// Weeks between weekly runs, at least 1.
+        /// </summary>
+        public int RepeatEvery { get; set; } = 1;
         public List<string>? Months { get; set; }
         public DateTime? StartDate { get; set; }
         public bool IsExpire { get; set; }

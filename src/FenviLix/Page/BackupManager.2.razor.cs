@@ -312,6 +312,7 @@ namespace FenviLix.Page
         private TimeSpan? SelectedTime { get; set; }
         public bool IsAutomaticToggle { get; set; }
         private string SelectedFrequencies { get; set; }
+        private int RepeatEvery { get; set; } = 1;
         /// <summary>
         /// A null toggle state maps to false. Clearing selectedBackUpIds removes any RunAuto
         /// choice, so IsAutomaticSelected then depends only on CurrentJob.

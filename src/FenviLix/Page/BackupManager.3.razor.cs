@@ -69,6 +69,7 @@ public partial class BackupManager : ComponentBase
         SelectedFrequencies = settings.Frequency;
         SelectedTime = settings.Time;
         selectedDays = settings.Days ?? new();
+        RepeatEvery = settings.RepeatEvery;
         selectedMonths = settings.Months ?? new();
         SelectedStartDate = settings.StartDate;
         ExpireDate = settings.ExpireDate;
@@ -203,6 +204,7 @@ public partial class BackupManager : ComponentBase
                 SelectedFrequencies = settings.Frequency;
                 SelectedTime = settings.Time;
                 selectedDays = settings.Days ?? new List<string>();
+                RepeatEvery = settings.RepeatEvery;
                 selectedMonths = settings.Months ?? new List<string>();
                 SelectedStartDate = settings.StartDate;
                 ExpireDate = settings.ExpireDate;

@@ -101,6 +101,7 @@ namespace FenviLix.Page
                 settings.Frequency = SelectedFrequencies;
                 settings.Time = SelectedTime;
                 settings.Days = selectedDays;
+                settings.RepeatEvery = RepeatEvery;
                 settings.Months = selectedMonths;
                 settings.StartDate = SelectedStartDate;
                 settings.IsExpire = IsExpire;
@@ -123,6 +124,7 @@ namespace FenviLix.Page
                     Frequency = SelectedFrequencies,
                     Time = SelectedTime,
                     Days = selectedDays,
+                    RepeatEvery = RepeatEvery,
                     Months = selectedMonths,
                     StartDate = SelectedStartDate,
                     IsExpire = IsExpire,

@@ -623,6 +623,7 @@ public partial class BackupManager : ComponentBase
         SelectedFrequencies = null;
         SelectedTime = null;
         selectedDays = new List<string>();
+        RepeatEvery = 1;
         selectedMonths = new List<string>();
         SelectedStartDate = null;
         IsExpire = false;

@@ -868,12 +868,15 @@ public partial class BackupManager : ComponentBase
                                             __builder8.OpenElement(414, "div");
                                             __builder8.AddAttribute(415, "class", "col-md-6 d-flex align-items-center");
                                             __builder8.AddMarkupContent(416, "<label class=\"me-2\"><strong>Repeat Every:</strong></label>\r\n                                                        ");
-                                            // Numeric box for the repeat interval in weeks. Min 1
-                                            // stops the spinner and validation from going below
-                                            // one week.
+                                            // Numeric box for the repeat interval in weeks, two-way
+                                            // bound to RepeatEvery. Min 1 stops the spinner and
+                                            // validation from going below one week.
                                             __builder8.OpenComponent<global::Syncfusion.Blazor.Inputs.SfNumericTextBox<int>>(417);
                                             __builder8.AddComponentParameter(418, "Min", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(1));
                                             __builder8.AddComponentParameter(419, "Width", "100px");
+                                            __builder8.AddComponentParameter(549, "Value", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(RepeatEvery));
+                                            __builder8.AddComponentParameter(550, "ValueChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<int>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => RepeatEvery = __value, RepeatEvery))));
+                                            __builder8.AddComponentParameter(551, "ValueExpression", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Linq.Expressions.Expression<global::System.Func<int>>>(() => RepeatEvery));
                                             __builder8.CloseComponent();
                                             __builder8.AddMarkupContent(420, "\r\n                                                        ");
                                             __builder8.AddMarkupContent(421, "<span class=\"ms-2\">week(s)</span>");

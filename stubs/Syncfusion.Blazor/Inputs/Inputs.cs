@@ -1,4 +1,7 @@
-// Stand-in for Syncfusion Blazor Inputs: the numeric box, the uploader type, upload event arguments and the text box enums.
+// Stand-in for Syncfusion Blazor Inputs: the numeric box (a number input that raises ValueChanged), the uploader type,
+// upload event arguments and the text box enums.
+using System.Globalization;
+using System.Linq.Expressions;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.AspNetCore.Components.Rendering;
@@ -21,6 +24,9 @@ namespace Syncfusion.Blazor.Inputs
     {
         [Parameter] public TValue Min { get; set; }
         [Parameter] public string Width { get; set; }
+        [Parameter] public TValue Value { get; set; }
+        [Parameter] public EventCallback<TValue> ValueChanged { get; set; }
+        [Parameter] public Expression<Func<TValue>> ValueExpression { get; set; }
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
@@ -29,7 +35,17 @@ namespace Syncfusion.Blazor.Inputs
             builder.AddAttribute(2, "class", "e-input");
             builder.AddAttribute(3, "min", Min?.ToString());
             builder.AddAttribute(4, "style", Width == null ? null : $"width:{Width}");
+            builder.AddAttribute(5, "value", Convert.ToString(Value, CultureInfo.InvariantCulture));
+            builder.AddAttribute(6, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, OnChange));
             builder.CloseElement();
+        }
+
+        private async Task OnChange(ChangeEventArgs e)
+        {
+            var text = e.Value?.ToString();
+            var type = Nullable.GetUnderlyingType(typeof(TValue)) ?? typeof(TValue);
+            Value = string.IsNullOrEmpty(text) ? default : (TValue)Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+            await ValueChanged.InvokeAsync(Value);
         }
     }
 
