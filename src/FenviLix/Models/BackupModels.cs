@@ -123,7 +123,7 @@ namespace FenviLix.Models
         [FenviLix.Models.Attributes.HiddenInGrid]
         public string Contract_Type_ID { get; set; }
 
-        [DisplayName("Contract_Type_ID")]
+        [DisplayName("ContractGUID")]
         [FenviLix.Models.Attributes.HiddenInGrid]
         public string ContractGUID { get; set; }
 

@@ -386,12 +386,12 @@ namespace FenviLix.Page
                 await LoadEntitiesAndViews();
                 await LoadBackupGridview();
                 await LoadBackupHistoryAsync();
-                await InvokeAsync(StateHasChanged);
                 LocalData = new List<BackupType>
                 {
                     new BackupType { Text = RunAuto, Code = RunAuto },
                     new BackupType { Text = RunManual, Code = RunManual }
                 };
+                await InvokeAsync(StateHasChanged);
             }
         }
         /// <summary>

@@ -622,10 +622,11 @@ namespace FenviLix.Page
             if (QueryBuilderRef is null) return;
 
             // filtersOnly skips the empty-table check, but SaveJob still validates, resets the
-            // form and reloads the grid.
+            // form and reloads the grid; the toast shows only when validation let it save.
             await SaveJob(filtersOnly: true);
 
-            await JS.InvokeVoidAsync("showCustomToast", "Filters saved.");
+            if (!ShowValidationDialog)
+                await JS.InvokeVoidAsync("showCustomToast", "Filters saved.");
         }
 
         private Task<List<FieldMeta>?> GetFieldsMockAsync(string entity)

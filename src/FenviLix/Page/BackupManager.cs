@@ -493,10 +493,9 @@ public partial class BackupManager : ComponentBase
                                 __builder6.AddAttribute(211, "ChildContent", (RenderFragment)((__builder7) => {
                                     __builder7.OpenComponent<GridSortColumns>(212);
                                     __builder7.AddAttribute(213, "ChildContent", (RenderFragment)((__builder8) => {
-                                        __builder8.OpenComponent<GridColumn>(214);
+                                        __builder8.OpenComponent<GridSortColumn>(214);
                                         __builder8.AddComponentParameter(215, "Field", "JobId");
-                                        __builder8.AddComponentParameter(216, "HeaderText", "Job ID");
-                                        __builder8.AddComponentParameter(217, "Width", "200");
+                                        __builder8.AddComponentParameter(216, "Direction", global::Syncfusion.Blazor.Grids.SortDirection.Ascending);
                                         __builder8.CloseComponent();
                                     }
                                     ));
