@@ -1,7 +1,7 @@
 // Stand-in CSSAPI server: what the backup manager reads. GET /CSSAPI/v2/EntityList and /CSSAPI/v2/Views/ViewList
 // (data/catalog.json), the columns of a view (POST /CSSAPI/v2/Views/{view}/Fields, paged by StartIndex/length) and
-// the field metadata of a table (SP 971D6089-…, parameter tableName), both described from the seed rows of
-// data/views/ unless data/fields.json describes the table.
+// the field metadata of a table (SP 971D6089-…, parameter tableName; paged by StartIndex/length when described from
+// rows), both described from the seed rows of data/views/ unless data/fields.json describes the table.
 using System.Text.Json;
 
 namespace CssApi;
@@ -63,7 +63,7 @@ public static class Backup
                 DataKey = c.Name, FieldName = c.Name, DisplayName = c.Name.Replace('_', ' '), DataType = c.Type,
                 FieldType = c.Type switch { "int" or "decimal" => "Number", "bit" => "Checkbox", "datetime" => "Date", _ => "Text" },
                 TableName = entity.EntityName, OrderNumber = i + 1,
-            }));
+            }).Skip(request.StartIndex ?? 0).Take(request.Length ?? int.MaxValue));
         });
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in CSSAPI server: the stored procedures the program executes (POST /CSSAPI/v2/SP/{guid}/Exec with
-// Parameters [{Name, Value}]), answered from the seed data.
+// Parameters [{Name, Value}], and StartIndex/length where a procedure pages), answered from the seed data.
 using System.Security.Cryptography;
 using System.Text;
 
@@ -10,6 +10,8 @@ public class ParameterDto { public string Name { get; set; } public string Value
 public class ExecRequest
 {
     public List<ParameterDto> Parameters { get; set; } = new();
+    public int? StartIndex { get; set; }
+    public int? Length { get; set; }
 
     public string this[string name] => Parameters.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase))?.Value;
 }

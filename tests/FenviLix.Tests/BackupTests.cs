@@ -52,7 +52,7 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
             .AddSingleton<IFileSaver, WindowsFileSaver>().AddSingleton<FilePickerLauncherService>();
         page = ctx.Render<BackupManager>();
         Do(() => page.FindAll(".e-multi-select-wrapper")[0].Click());
-        Do(() => Assert.Equal(6, page.FindAll(".e-list-item").Count));
+        Do(() => Assert.Equal(7, page.FindAll(".e-list-item").Count));
         Do(() => page.FindAll(".e-multi-select-wrapper")[0].Click());
     }
 
@@ -112,7 +112,7 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
     {
         await Open();
         Do(() => page.FindAll(".e-multi-select-wrapper")[0].Click());
-        Assert.Equal(new[] { "Contracts-tblContracts", "Customers-tblCustomers", "Departments-tblDepartments",
+        Assert.Equal(new[] { "ContractAttributes-tblContractAttributes", "Contracts-tblContracts", "Customers-tblCustomers", "Departments-tblDepartments",
             "vw_ContractAttributes - Contract attributes", "vw_Contracts_All - All contracts", "vw_VendorCustomers - Vendor customers" },
             page.FindAll(".e-list-item").Select(l => l.TextContent.Trim()));
         Assert.Equal(new[] { "Entities", "Views" }, page.FindAll(".e-list-group-item").Select(g => g.TextContent));
@@ -201,14 +201,18 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
     }
 
     [Fact]
-    public async Task Filters_of_a_view_offer_its_columns_read_page_by_page()
+    public async Task Filters_of_a_view_or_a_table_offer_all_its_columns_read_page_by_page()
     {
         await Open();
-        Click("Create New Backup Job");
-        Pick(0, "vw_ContractAttributes");   // 520 columns: two pages of the view's column list
-        Click("Apply Filters");
-        Click("Add Condition");
-        Do(() => Assert.Equal(520, page.Find(".e-rule-container select").Children.Length));
+        foreach (var wide in new[] { "vw_ContractAttributes", "ContractAttributes-tblContractAttributes" })   // 520 columns each: two pages
+        {
+            Click("Create New Backup Job");
+            Pick(0, wide);
+            Click("Apply Filters");
+            Click("Add Condition");
+            Do(() => Assert.Equal(520, page.Find(".e-rule-container select").Children.Length));
+            Do(() => page.Find("[role=dialog] .e-dlg-closeicon-btn").Click());
+        }
     }
 
     [Fact]

@@ -81,7 +81,9 @@ namespace FenviLix.Components
 
             try
             {
-                int startIndex = 0;
+                // Paging starts at the caller's StartIndex, so a caller that pages as well gets the
+                // fields from its page on rather than the first page again.
+                int startIndex = (baseBody as ApiRequestBody)?.StartIndex ?? 0;
 
                 while (true)
                 {

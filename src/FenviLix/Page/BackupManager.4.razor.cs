@@ -461,8 +461,9 @@ namespace FenviLix.Page
                     ReturnResult = true
                 };
 
-                // Paging starts at index 0 in steps of 500. For example, 1200 fields come back as
-                // pages of 500, 500 and 200, and the loop stops after the third call.
+                // Paging starts at index 0 in steps of 500, and each call returns the fields from its
+                // StartIndex on (FetchFieldMetaAsync pages the rest itself). For example, 1200
+                // fields come back as 1200, 700 and 200, and the loop stops after the third call.
                 var startIndex = 0;
                 var pageSize = 500;
                 var all = new Dictionary<string, DynamicBackup.MetaFieldDto>(StringComparer.OrdinalIgnoreCase);
