@@ -170,7 +170,7 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
 
         Directory.Delete(Settings, true);
         Click("Run Job");
-        Click("Save Job");
+        Click("Save Job");   // the page still answers: the job opened on no settings folder
         Do(() => Assert.Contains("Job Name is required.", page.Find(".validation-dialog").TextContent));
     }
 
@@ -266,18 +266,18 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
         await Open();
         CreateJob("Alpha");
         CreateJob("Bravo");
-        void Run(string name) => Do(() => page.FindAll("tr").Last(r => r.TextContent.Contains(name)).QuerySelector("button").Click());
-        Run("Alpha");
+        void Edit(string name) => Do(() => page.FindAll("tr").Last(r => r.TextContent.Contains(name)).QuerySelector("button").Click());   // its Run Job
+        Edit("Alpha");
         Click("Apply Filters");
         AddRule("Status", "notEqual", "Pending");
         SaveFilters();
 
-        Run("Bravo");
+        Edit("Bravo");
         Do(() => Assert.Equal("Bravo", page.Find(".e-input-group input").GetAttribute("value")));
         Click("Save Job");
         Do(() => Assert.Contains("Job updated successfully.", page.Find(".success-dialog").TextContent));
         Click("OK", ".success-dialog");
-        Run("Bravo");
+        Edit("Bravo");
         Click("Run Backup Job");
         Do(() => Assert.Contains("2 tables backed up to " + Output, page.Find(".alert-info").TextContent));
         Assert.Equal(4, JsonDocument.Parse(File.ReadAllText(Directory.GetFiles(Output, "Contracts_*.json").Single())).RootElement.GetArrayLength());
