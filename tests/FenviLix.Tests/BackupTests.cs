@@ -52,7 +52,7 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
             .AddSingleton<IFileSaver, WindowsFileSaver>().AddSingleton<FilePickerLauncherService>();
         page = ctx.Render<BackupManager>();
         Do(() => page.FindAll(".e-multi-select-wrapper")[0].Click());
-        Do(() => Assert.Equal(5, page.FindAll(".e-list-item").Count));
+        Do(() => Assert.Equal(7, page.FindAll(".e-list-item").Count));
         Do(() => page.FindAll(".e-multi-select-wrapper")[0].Click());
     }
 
@@ -112,8 +112,9 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
     {
         await Open();
         Do(() => page.FindAll(".e-multi-select-wrapper")[0].Click());
-        Assert.Equal(new[] { "Contracts-tblContracts", "Customers-tblCustomers", "Departments-tblDepartments",
-            "vw_Contracts_All - All contracts", "vw_VendorCustomers - Vendor customers" }, page.FindAll(".e-list-item").Select(l => l.TextContent.Trim()));
+        Assert.Equal(new[] { "ContractAttributes-tblContractAttributes", "Contracts-tblContracts", "Customers-tblCustomers", "Departments-tblDepartments",
+            "vw_ContractAttributes - Contract attributes", "vw_Contracts_All - All contracts", "vw_VendorCustomers - Vendor customers" },
+            page.FindAll(".e-list-item").Select(l => l.TextContent.Trim()));
         Assert.Equal(new[] { "Entities", "Views" }, page.FindAll(".e-list-group-item").Select(g => g.TextContent));
         Do(() => page.FindAll(".e-toolbar-item")[2].Click());
         Assert.Equal("Logs", page.FindAll(".section-breadcrumb a").Last().TextContent);
@@ -154,6 +155,26 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
     }
 
     [Fact]
+    public async Task A_job_whose_settings_file_or_folder_was_removed_saves_anew_and_still_opens()
+    {
+        await Open();
+        CreateJob("Kept");
+        var job = Read(Assert.Single(JobFiles));
+        OpenJob();
+        File.Delete(JobFiles[0]);
+        Click("Save Job");
+        Do(() => Assert.Contains("Job updated successfully.", page.Find(".success-dialog").TextContent));
+        var saved = Read(Assert.Single(JobFiles));
+        Assert.Equal((job.JobId, "Kept", Output), (saved.JobId, saved.Name, saved.Outputfolder));
+        Click("OK", ".success-dialog");
+
+        Directory.Delete(Settings, true);
+        Click("Run Job");
+        Click("Save Job");   // the page still answers: the job opened on no settings folder
+        Do(() => Assert.Contains("Job Name is required.", page.Find(".validation-dialog").TextContent));
+    }
+
+    [Fact]
     public async Task Filters_show_the_tables_fields_are_saved_with_the_job_restored_on_reopening_and_cleared()
     {
         await Open();
@@ -177,6 +198,89 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
         Click("Clear Filters");
         Do(() => Assert.Empty(Read(Assert.Single(JobFiles)).Filters));
         Do(() => Assert.Empty(page.FindAll("[role=dialog]")));
+    }
+
+    [Fact]
+    public async Task Filters_of_a_view_or_a_table_offer_all_its_columns_read_page_by_page()
+    {
+        await Open();
+        foreach (var wide in new[] { "vw_ContractAttributes", "ContractAttributes-tblContractAttributes" })   // 520 columns each: two pages
+        {
+            Click("Create New Backup Job");
+            Pick(0, wide);
+            Click("Apply Filters");
+            Click("Add Condition");
+            Do(() => Assert.Equal(520, page.Find(".e-rule-container select").Children.Length));
+            Do(() => page.Find("[role=dialog] .e-dlg-closeicon-btn").Click());
+        }
+    }
+
+    [Fact]
+    public async Task A_filter_saved_as_a_bare_array_of_rules_filters_the_run_and_opens_in_the_dialog()
+    {
+        await Open();
+        CreateJob("Legacy");
+        var job = Read(JobFiles[0]);
+        job.Filters = new() { ["Contracts"] = "[{\"field\":\"Status\",\"operator\":\"notEqual\",\"value\":\"Pending\",\"type\":\"string\"}]" };
+        File.WriteAllText(JobFiles[0], JsonSerializer.Serialize(job));
+
+        OpenJob();
+        Click("Run Backup Job");
+        Do(() => Assert.Contains("2 tables backed up to " + Output, page.Find(".alert-info").TextContent));
+        var contracts = JsonSerializer.Deserialize<List<Dictionary<string, JsonElement>>>(File.ReadAllText(Directory.GetFiles(Output, "Contracts_*.json").Single()));
+        Assert.Equal(new[] { 1001, 1003, 1004 }, contracts.Select(r => r["Contract_ID"].GetInt32()));
+
+        OpenJob();
+        Click("Apply Filters");
+        Do(() => Assert.Equal("Pending", page.Find(".e-rule-container input").GetAttribute("value")));
+        Assert.Equal(new[] { "Status", "notEqual" }, page.FindAll(".e-rule-container select").Select(s => s.GetAttribute("value")));
+    }
+
+    [Fact]
+    public async Task Filters_saved_for_each_table_of_a_job_are_all_kept_and_applied_by_the_run()
+    {
+        await Open();
+        CreateJob("Both");
+        OpenJob();
+        Click("Apply Filters");
+        AddRule("Status", "notEqual", "Pending");
+        SaveFilters();
+
+        OpenJob();
+        Click("Apply Filters");
+        Do(() => page.Find("[role=dialog] select.e-dropdownlist").Change("Customers"));
+        AddRule("City", "equal", "Denver");
+        SaveFilters();
+        Assert.Equal(new[] { "Contracts", "Customers" }, Read(Assert.Single(JobFiles)).Filters.Keys.Order());
+
+        OpenJob();
+        Click("Run Backup Job");
+        Do(() => Assert.Contains("2 tables backed up to " + Output, page.Find(".alert-info").TextContent));
+        Assert.Equal(3, JsonDocument.Parse(File.ReadAllText(Directory.GetFiles(Output, "Contracts_*.json").Single())).RootElement.GetArrayLength());
+        Assert.Equal(2, JsonDocument.Parse(File.ReadAllText(Directory.GetFiles(Output, "Customers_*.json").Single())).RootElement.GetArrayLength());
+    }
+
+    [Fact]
+    public async Task A_job_saved_after_another_jobs_filter_was_shown_takes_none_of_its_rules()
+    {
+        await Open();
+        CreateJob("Alpha");
+        CreateJob("Bravo");
+        void Edit(string name) => Do(() => page.FindAll("tr").Last(r => r.TextContent.Contains(name)).QuerySelector("button").Click());   // its Run Job
+        Edit("Alpha");
+        Click("Apply Filters");
+        AddRule("Status", "notEqual", "Pending");
+        SaveFilters();
+
+        Edit("Bravo");
+        Do(() => Assert.Equal("Bravo", page.Find(".e-input-group input").GetAttribute("value")));
+        Click("Save Job");
+        Do(() => Assert.Contains("Job updated successfully.", page.Find(".success-dialog").TextContent));
+        Click("OK", ".success-dialog");
+        Edit("Bravo");
+        Click("Run Backup Job");
+        Do(() => Assert.Contains("2 tables backed up to " + Output, page.Find(".alert-info").TextContent));
+        Assert.Equal(4, JsonDocument.Parse(File.ReadAllText(Directory.GetFiles(Output, "Contracts_*.json").Single())).RootElement.GetArrayLength());
     }
 
     [Fact]
@@ -216,6 +320,19 @@ public class BackupTests : IClassFixture<CssApiServer>, IDisposable
         Assert.Contains(new DateTime(2025, 1, 3, 9, 15, 0).ToString("g"), rows[0]);
         Assert.Contains("Error", rows[1]);
         Assert.Contains(new DateTime(2025, 1, 2, 10, 30, 0).ToString("g"), rows[1]);
+    }
+
+    [Fact]
+    public async Task History_reads_a_boolean_error_flag_as_Error_when_true_and_Completed_when_false()
+    {
+        var logs = Directory.CreateDirectory(Path.Combine(home, "Documents", "FenviLixBackup", "Logs")).FullName;
+        File.WriteAllText(Path.Combine(logs, "backup_log_20250104_080000.json"), "{\"error\": false}");
+        File.WriteAllText(Path.Combine(logs, "backup_log_20250105_080000.json"), "{\"error\": true}");
+        await Open();
+        Do(() => Assert.Equal(2, page.FindAll(".e-grid").Last().QuerySelectorAll("tbody tr").Length));
+        var rows = page.FindAll(".e-grid").Last().QuerySelectorAll("tbody tr").Select(r => r.TextContent).ToList();
+        Assert.Contains("Error", rows[0]);
+        Assert.Contains("Completed", rows[1]);
     }
 
     [Fact]

@@ -81,7 +81,9 @@ namespace FenviLix.Components
 
             try
             {
-                int startIndex = 0;
+                // Paging starts at the caller's StartIndex, so a caller that pages as well gets the
+                // fields from its page on rather than the first page again.
+                int startIndex = (baseBody as ApiRequestBody)?.StartIndex ?? 0;
 
                 while (true)
                 {
@@ -117,8 +119,9 @@ namespace FenviLix.Components
         }
 
         /// <summary>
-        /// Posts a request with no body and collects the returned view columns; a reply of fewer
-        /// than 500 rows, or none, ends the loop, and any exception yields an empty list.
+        /// Posts a request with only the paging keys and collects the returned view columns; a
+        /// reply of fewer than 500 rows, or none, ends the loop, and any exception yields an empty
+        /// list.
         /// </summary>
         public async Task<List<MetaViewDto>> FetchFieldMetaAsyncView(string endpoint)
         {
@@ -130,7 +133,7 @@ namespace FenviLix.Components
 
                 while (true)
                 {
-                    var fields = await ApiService.SendRequest<List<MetaViewDto>>(endpoint, HttpMethod.Post, null);
+                    var fields = await ApiService.SendRequest<List<MetaViewDto>>(endpoint, HttpMethod.Post, CloneWithPagination(new { }, startIndex, 500));
 
                     if (fields == null || !fields.Any())
                         break;

@@ -228,12 +228,13 @@ namespace FenviLix.Page
             {
                 // Matches the selection by API name or display name, then loads that entry's
                 // EntityName; a grouped name such as "Sales - Orders" becomes "Orders" after the
-                // split on '-' and the trim.
+                // split on '-' and the trim. A view's label ("vwAbc - Abc") stays whole, and
+                // BuildQueryBuilderColumnsAsync keeps its view name.
                 var apiName = Filtered?.FirstOrDefault(f => f.EntityNameForAPI == selectedEntityIDropdown
                                                          || f.EntityNameDisplay == selectedEntityIDropdown)?.EntityName;
 
                 // Normaliza si venía como "Group-Tabla"
-                if (!string.IsNullOrWhiteSpace(apiName) && apiName.Contains('-'))
+                if (!string.IsNullOrWhiteSpace(apiName) && apiName.Contains('-') && !apiName.StartsWith("vw", StringComparison.OrdinalIgnoreCase))
                     apiName = apiName.Split('-').Last().Trim();
 
                 if (!string.IsNullOrWhiteSpace(apiName))
@@ -311,6 +312,7 @@ namespace FenviLix.Page
         private TimeSpan? SelectedTime { get; set; }
         public bool IsAutomaticToggle { get; set; }
         private string SelectedFrequencies { get; set; }
+        private int RepeatEvery { get; set; } = 1;
         /// <summary>
         /// A null toggle state maps to false. Clearing selectedBackUpIds removes any RunAuto
         /// choice, so IsAutomaticSelected then depends only on CurrentJob.
@@ -384,12 +386,12 @@ namespace FenviLix.Page
                 await LoadEntitiesAndViews();
                 await LoadBackupGridview();
                 await LoadBackupHistoryAsync();
-                await InvokeAsync(StateHasChanged);
                 LocalData = new List<BackupType>
                 {
                     new BackupType { Text = RunAuto, Code = RunAuto },
                     new BackupType { Text = RunManual, Code = RunManual }
                 };
+                await InvokeAsync(StateHasChanged);
             }
         }
         /// <summary>

@@ -26,7 +26,7 @@ public partial class BackupManager : ComponentBase
         // Carpeta donde guardas los jsons (puede cambiar según tu flujo)
         var jsonDirPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "FenviLix", "Settings");
 
-        if (string.IsNullOrWhiteSpace(jobId))
+        if (string.IsNullOrWhiteSpace(jobId) || !Directory.Exists(jsonDirPath))
             return;
 
         jobId = jobId.Trim();
@@ -69,6 +69,7 @@ public partial class BackupManager : ComponentBase
         SelectedFrequencies = settings.Frequency;
         SelectedTime = settings.Time;
         selectedDays = settings.Days ?? new();
+        RepeatEvery = settings.RepeatEvery;
         selectedMonths = settings.Months ?? new();
         SelectedStartDate = settings.StartDate;
         ExpireDate = settings.ExpireDate;
@@ -148,9 +149,9 @@ public partial class BackupManager : ComponentBase
             return $"0 {minute} {hour} 1 * ?";
         }
 
-        // Reached for any other frequency and for Weekly with no days, giving a five-field string
-        // such as "30 14 * * ?".
-        return $"{minute} {hour} * * ?";
+        // Reached for any other frequency and for Weekly with no days, giving a daily seconds-first
+        // string such as "0 30 14 * * ?".
+        return $"0 {minute} {hour} * * ?";
     }
     /// <summary>
     /// Does nothing unless the automatic switch is on and a frequency, a time and at least one
@@ -203,6 +204,7 @@ public partial class BackupManager : ComponentBase
                 SelectedFrequencies = settings.Frequency;
                 SelectedTime = settings.Time;
                 selectedDays = settings.Days ?? new List<string>();
+                RepeatEvery = settings.RepeatEvery;
                 selectedMonths = settings.Months ?? new List<string>();
                 SelectedStartDate = settings.StartDate;
                 ExpireDate = settings.ExpireDate;

@@ -101,13 +101,14 @@ namespace FenviLix.Page
                 settings.Frequency = SelectedFrequencies;
                 settings.Time = SelectedTime;
                 settings.Days = selectedDays;
+                settings.RepeatEvery = RepeatEvery;
                 settings.Months = selectedMonths;
                 settings.StartDate = SelectedStartDate;
                 settings.IsExpire = IsExpire;
                 settings.ExpireDate = ExpireDate;
                 settings.Outputfolder = selectedBackupFolder;
                 settings.SelectBackupType = selectedBackUpIds;
-                settings.Filters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                settings.Filters = new Dictionary<string, string>(settings.Filters ?? new(), StringComparer.OrdinalIgnoreCase);
 
                 // IMPORTANT: filters UI handles updating per-entity key later.
             }
@@ -123,6 +124,7 @@ namespace FenviLix.Page
                     Frequency = SelectedFrequencies,
                     Time = SelectedTime,
                     Days = selectedDays,
+                    RepeatEvery = RepeatEvery,
                     Months = selectedMonths,
                     StartDate = SelectedStartDate,
                     IsExpire = IsExpire,
@@ -163,8 +165,8 @@ namespace FenviLix.Page
             // Write/update JSON to disk
             var opts = new JsonSerializerOptions { WriteIndented = true };
             // Updates write back over the file located above, keeping its original name and
-            // timestamp.
-            if (isUpdate)
+            // timestamp; an update whose file is gone is written as a new file of the same JobId.
+            if (existingPathForJob is not null)
             {
                 // overwrite existing timestamped file (same filename as before)
                 await File.WriteAllTextAsync(existingPathForJob!, JsonSerializer.Serialize(settings, opts));
@@ -459,8 +461,9 @@ namespace FenviLix.Page
                     ReturnResult = true
                 };
 
-                // Paging starts at index 0 in steps of 500. For example, 1200 fields come back as
-                // pages of 500, 500 and 200, and the loop stops after the third call.
+                // Paging starts at index 0 in steps of 500, and each call returns the fields from its
+                // StartIndex on (FetchFieldMetaAsync pages the rest itself). For example, 1200
+                // fields come back as 1200, 700 and 200, and the loop stops after the third call.
                 var startIndex = 0;
                 var pageSize = 500;
                 var all = new Dictionary<string, DynamicBackup.MetaFieldDto>(StringComparer.OrdinalIgnoreCase);
@@ -573,8 +576,9 @@ namespace FenviLix.Page
                     "Settings"
                 );
 
-                // Uses the same file pattern as SaveJob for the selected row's JobId.
-                var files = Directory.GetFiles(
+                // Uses the same file pattern as SaveJob for the selected row's JobId; a missing
+                // folder has no files.
+                var files = !Directory.Exists(folder) ? Array.Empty<string>() : Directory.GetFiles(
                     folder,
                     $"backup_schedule_config-{SelectedRow.JobId}-*.json"
                 );
@@ -619,10 +623,11 @@ namespace FenviLix.Page
             if (QueryBuilderRef is null) return;
 
             // filtersOnly skips the empty-table check, but SaveJob still validates, resets the
-            // form and reloads the grid.
+            // form and reloads the grid; the toast shows only when validation let it save.
             await SaveJob(filtersOnly: true);
 
-            await JS.InvokeVoidAsync("showCustomToast", "Filters saved.");
+            if (!ShowValidationDialog)
+                await JS.InvokeVoidAsync("showCustomToast", "Filters saved.");
         }
 
         private Task<List<FieldMeta>?> GetFieldsMockAsync(string entity)
@@ -670,15 +675,17 @@ namespace FenviLix.Page
             // --- Deserialize into a ROOT with Condition + Rules ---
             var opts = new JsonSerializerOptions { PropertyNameCaseInsensitive = true };
             // The rules are first read as a root object with Condition and Rules, matching
-            // property names without case.
-            QueryBuilderRule? rootRule = JsonSerializer.Deserialize<QueryBuilderRule>(savedJson, opts);
+            // property names without case; a shape that does not fit reads as null.
+            QueryBuilderRule? rootRule = null;
+            try { rootRule = JsonSerializer.Deserialize<QueryBuilderRule>(savedJson, opts); } catch (JsonException) { }
 
             // Support a JSON that is JUST an array (legacy shape)
             if (rootRule is null)
             {
                 // If that yields null, the text is read as a bare rule array and wrapped in an
                 // "and" root when non-empty.
-                var maybeArray = JsonSerializer.Deserialize<List<RuleModel>>(savedJson, opts);
+                List<RuleModel>? maybeArray = null;
+                try { maybeArray = JsonSerializer.Deserialize<List<RuleModel>>(savedJson, opts); } catch (JsonException) { }
                 if (maybeArray is { Count: > 0 })
                 {
                     rootRule = new QueryBuilderRule { Condition = "and", Rules = maybeArray };
