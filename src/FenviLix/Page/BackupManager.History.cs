@@ -26,7 +26,6 @@ namespace FenviLix.Page
 {
     public partial class BackupManager : ComponentBase
     {
-        #region Extension Methods
         /// <summary>
         /// Turning the switch on leaves isChecked untouched. An unchecked or null event also resets
         /// isChecked.
@@ -187,8 +186,7 @@ namespace FenviLix.Page
                             {
                                 // Uses the file's last write time in local time, so every row ends
                                 // up with a date.
-                                var lw = File.GetLastWriteTime(file);
-                                dt = lw;
+                                dt = File.GetLastWriteTime(file);
                             }
 
                             if (string.IsNullOrWhiteSpace(status))
@@ -246,6 +244,5 @@ namespace FenviLix.Page
        
 
         }
-        #endregion
     }
 }

@@ -163,8 +163,8 @@ public partial class BackupManager : ComponentBase
                 {
                     Id = r.Field,
                     Field = r.Field,
-                    Type = MapTypeToApi(r.Type),
-                    Input = MapInputToApi(r.Type),
+                    Type = MapTypeToQB(r.Type),
+                    Input = MapTypeToEditor(r.Type),
                     Operator = apiOperator,
                     Value = normalizedValue
                 });
@@ -194,7 +194,7 @@ public partial class BackupManager : ComponentBase
         }
 
         // When neither condition spelling is present as a string, the group defaults to "and".
-        var id = new QueryBuilderRule
+        var group = new QueryBuilderRule
         {
             Condition =
                 el.TryGetProperty("condition", out var c1) && c1.ValueKind == JsonValueKind.String ? c1.GetString() :
@@ -208,17 +208,17 @@ public partial class BackupManager : ComponentBase
             if (rulesEl.ValueKind == JsonValueKind.Array)
             {
                 foreach (var item in rulesEl.EnumerateArray())
-                    id.Rules.Add(ParseRuleModel(item));
+                    group.Rules.Add(ParseRuleModel(item));
             }
         }
         else
         {
             // An object with no rules array is read as a single rule and wrapped in a one-rule
             // group.
-            id.Rules.Add(ParseRuleModel(el));
+            group.Rules.Add(ParseRuleModel(el));
         }
 
-        return id;
+        return group;
     }
 
     /// <summary>
@@ -488,7 +488,7 @@ public partial class BackupManager : ComponentBase
             await ClearQueryBuilderAsync();
             // Selection state is read after this load; the filtering steps below work on whatever
             // it leaves in selectedBackUpIds and selectedEntityIds.
-            await LoadBackupHistory(id);
+            await LoadJobSettings(id);
 
             // STEP 1 — BackUpTypes
             var allowed = new HashSet<string>(
@@ -548,7 +548,7 @@ public partial class BackupManager : ComponentBase
             .Where(f => !string.Equals(Path.GetFileName(f), "backup_schedule_config.json", StringComparison.OrdinalIgnoreCase))
             .ToArray();
 
-        var allLogs = new List<BackupSettings>();
+        var allJobs = new List<BackupSettings>();
         // Enum values are read from their string names, and property names match in any casing.
         var jsonOptions = new JsonSerializerOptions
         {
@@ -568,15 +568,15 @@ public partial class BackupManager : ComponentBase
                 // non-blank character decides which shape to read.
                 if (json.TrimStart().StartsWith("["))
                 {
-                    var logs = JsonSerializer.Deserialize<List<BackupSettings>>(json, jsonOptions);
-                    if (logs != null && logs.Count > 0)
-                        allLogs.AddRange(logs);
+                    var jobs = JsonSerializer.Deserialize<List<BackupSettings>>(json, jsonOptions);
+                    if (jobs != null && jobs.Count > 0)
+                        allJobs.AddRange(jobs);
                 }
                 else
                 {
-                    var log = JsonSerializer.Deserialize<BackupSettings>(json, jsonOptions);
-                    if (log != null)
-                        allLogs.Add(log);
+                    var job = JsonSerializer.Deserialize<BackupSettings>(json, jsonOptions);
+                    if (job != null)
+                        allJobs.Add(job);
                 }
             }
             catch (JsonException jex)
@@ -593,19 +593,19 @@ public partial class BackupManager : ComponentBase
 
         // Rows are numbered 1..n in descending StartDate order, so DisplayId reflects that order
         // rather than file order; only the listed properties are carried into the new rows.
-        BackupGridview = allLogs
-            .OrderByDescending(l => l.StartDate)
-            .Select((log, index) => new BackupSettings
+        BackupGridview = allJobs
+            .OrderByDescending(j => j.StartDate)
+            .Select((job, index) => new BackupSettings
             {
                 DisplayId = index + 1,
-                JobId = log.JobId,
-                Table = log.Table,
-                Name = log.Name,
-                CreateDate = log.CreateDate,
-                UpdateDate = log.UpdateDate,
-                Status = log.Status,
-                FileName = log.FileName,
-                Message = log.Message
+                JobId = job.JobId,
+                Table = job.Table,
+                Name = job.Name,
+                CreateDate = job.CreateDate,
+                UpdateDate = job.UpdateDate,
+                Status = job.Status,
+                FileName = job.FileName,
+                Message = job.Message
             })
             .ToList();
     }
@@ -628,14 +628,14 @@ public partial class BackupManager : ComponentBase
         SelectedStartDate = null;
         IsExpire = false;
         ExpireDate = null;
-        // 4) Selections
+        // Selections
         selectedIds = new List<string>();
         SelectedEntityObjects?.Clear();
         selectedEntityIds = new List<EntityItem>();
         selectedBackUpIds = Array.Empty<string>();
         selectedBackupFolder = string.Empty;
         selectedEntityIDropdown = null;
-        // 5) Filters / pickers
+        // Filters / pickers
         Columns = new List<ColumnDef>();
         ShowFilterPopup = false;
         IsEnableTab = true;
@@ -645,7 +645,7 @@ public partial class BackupManager : ComponentBase
         _savedFilters = new Dictionary<string, string>();
         await ClearQueryBuilderAsync();
 
-        // 6) Switch tab and refresh
+        // Switch tab and refresh
         activeTabIndex = 1;
         await InvokeAsync(StateHasChanged);
 

@@ -216,6 +216,30 @@ namespace FenviLix.Page
             };
         }
 
+        // The first of the two spellings that holds a string, else null.
+        private static string GetStringAny(JsonElement e, string a, string b)
+        {
+            if (e.TryGetProperty(a, out var p) && p.ValueKind == JsonValueKind.String) return p.GetString();
+            if (e.TryGetProperty(b, out p) && p.ValueKind == JsonValueKind.String) return p.GetString();
+            return null;
+        }
+
+        // The first of the two spellings present, as a plain value: text, long or double, bool, a list, else raw JSON.
+        private static object GetValueAny(JsonElement e, string a, string b)
+        {
+            if (!e.TryGetProperty(a, out var p) && !e.TryGetProperty(b, out p))
+                return null;
+            return p.ValueKind switch
+            {
+                JsonValueKind.String => p.GetString(),
+                JsonValueKind.Number => p.TryGetInt64(out var l) ? l : (p.TryGetDouble(out var d) ? d : p.GetRawText()),
+                JsonValueKind.True => true,
+                JsonValueKind.False => false,
+                JsonValueKind.Array => System.Text.Json.JsonSerializer.Deserialize<List<object>>(p.GetRawText()),
+                _ => p.GetRawText()
+            };
+        }
+
         public sealed class MetaFieldDto
         {
             public string DataKey { get; set; }   // ej. "B1.Column"

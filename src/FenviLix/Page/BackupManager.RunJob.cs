@@ -385,7 +385,7 @@ namespace FenviLix.Page
                 IsEnableTab = true;
                 await LoadEntitiesAndViews();
                 await LoadBackupGridview();
-                await LoadBackupHistoryAsync();
+                await LoadBackupHistory();
                 LocalData = new List<BackupType>
                 {
                     new BackupType { Text = RunAuto, Code = RunAuto },
@@ -413,7 +413,7 @@ namespace FenviLix.Page
 
             // Ejecutar con la misma lógica
             await RunBackupJob(cfg);
-            await LoadBackupHistoryAsync();
+            await LoadBackupHistory();
             if (BackupGridHistory != null)
                 await BackupGridHistory.Refresh();
             StateHasChanged();
@@ -653,7 +653,6 @@ namespace FenviLix.Page
                         Filter = filter // null si no hay filtros
                     };
                 })
-                .Cast<object>()
                 .ToList();
 
             return payload;

@@ -31,7 +31,6 @@ namespace FenviLix.Page
 {
     public partial class BackupManager : ComponentBase
     {
-        // --- Methods ---
         private async Task SaveJob(bool filtersOnly = false)
         {
             // 0) validate and halt if needed
@@ -610,12 +609,12 @@ namespace FenviLix.Page
         }
         private async Task ApplyFilters()
         {
-            // Does nothing without a bound query builder. Otherwise it loads backup history for
+            // Does nothing without a bound query builder. Otherwise it loads the saved settings of
             // Id, the job id stored by the last SaveJob.
             if (QueryBuilderRef is null) return;
 
-            // Load matching backups for the selected job
-            await LoadBackupHistory(Id);
+            // Load the saved settings of the selected job
+            await LoadJobSettings(Id);
         }
 
         private async Task SaveAndApplyFilters()
@@ -695,13 +694,13 @@ namespace FenviLix.Page
             // Fallback (tolerates shape differences)
             if (rootRule is null)
             {
-                // As a last attempt ParseRule walks the raw JSON. Any exception there returns
+                // As a last attempt ToQueryBuilderRule walks the raw JSON. Any exception there returns
                 // without changing the builder.
                 try
                 {
                     using var doc = JsonDocument.Parse(savedJson);
                     var root = doc.RootElement;
-                    rootRule = ParseRule(root);
+                    rootRule = ToQueryBuilderRule(root);
                 }
                 catch
                 {
@@ -731,18 +730,18 @@ namespace FenviLix.Page
             // normalized.
             void Fix(RuleModel r)
             {
-                var field = AsString(r.Field);
-                // Field and Type are replaced whenever AsString returns non-null. Operator is
+                var field = AnyToString(r.Field);
+                // Field and Type are replaced whenever AnyToString returns non-null. Operator is
                 // replaced only when non-blank, so an empty operator string keeps the original
                 // value.
                 if (field != null)
                     r.Field = field;
 
-                var type = AsString(r.Type);
+                var type = AnyToString(r.Type);
                 if (type != null)
                     r.Type = type;
 
-                var op = AsString(r.Operator);
+                var op = AnyToString(r.Operator);
                 if (!string.IsNullOrWhiteSpace(op))
                     r.Operator = op;
 

@@ -21,7 +21,7 @@ namespace FenviLix.Page;
 public partial class BackupManager : ComponentBase
 {
     // PARA CARGAR EL BACKEP MANAGE CUANDO SE DA CLICK EN EL HISTORIAL
-    private async Task LoadBackupHistory(string jobId)
+    private async Task LoadJobSettings(string jobId)
     {
         // Carpeta donde guardas los jsons (puede cambiar según tu flujo)
         var jsonDirPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "FenviLix", "Settings");
@@ -184,7 +184,7 @@ public partial class BackupManager : ComponentBase
     }
 
     /// <summary>
-    /// Reads the single unsuffixed config file. Unlike LoadBackupHistory, it keeps backup-type
+    /// Reads the single unsuffixed config file. Unlike LoadJobSettings, it keeps backup-type
     /// values as stored and leaves JobName and the filters unchanged.
     /// </summary>
     private async Task LoadScheduleConfig()

@@ -1,52 +1,7 @@
 /*
- * The members the other parts of the page call under another name, each forwarding to the part that
- * holds the body, and the type-inference helpers of the page's generic components, in the form the
- * Razor compiler writes them.
+ * The type-inference helpers of the page's generic components, in the form the Razor compiler
+ * writes them.
  */
-using System.Text.Json;
-using Microsoft.AspNetCore.Components;
-using Syncfusion.Blazor.QueryBuilder;
-
-namespace FenviLix.Page
-{
-    public partial class BackupManager : ComponentBase
-    {
-        private Task LoadBackupHistoryAsync() => LoadBackupHistory();
-
-        private static string AsString(object o) => AnyToString(o);
-
-        private static QueryBuilderRule ParseRule(JsonElement el) => ToQueryBuilderRule(el);
-
-        private static string MapTypeToApi(string t) => MapTypeToQB(t);
-
-        private static string MapInputToApi(string t) => MapTypeToEditor(t);
-
-        // The first of the two spellings that holds a string, else null.
-        private static string GetStringAny(JsonElement e, string a, string b)
-        {
-            if (e.TryGetProperty(a, out var p) && p.ValueKind == JsonValueKind.String) return p.GetString();
-            if (e.TryGetProperty(b, out p) && p.ValueKind == JsonValueKind.String) return p.GetString();
-            return null;
-        }
-
-        // The first of the two spellings present, as a plain value: text, long or double, bool, a list, else raw JSON.
-        private static object GetValueAny(JsonElement e, string a, string b)
-        {
-            if (!e.TryGetProperty(a, out var p) && !e.TryGetProperty(b, out p))
-                return null;
-            return p.ValueKind switch
-            {
-                JsonValueKind.String => p.GetString(),
-                JsonValueKind.Number => p.TryGetInt64(out var l) ? l : (p.TryGetDouble(out var d) ? d : p.GetRawText()),
-                JsonValueKind.True => true,
-                JsonValueKind.False => false,
-                JsonValueKind.Array => JsonSerializer.Deserialize<List<object>>(p.GetRawText()),
-                _ => p.GetRawText()
-            };
-        }
-    }
-}
-
 #pragma warning disable ASP0006
 namespace __Blazor.FenviLix.Page.BackupManager
 {
