@@ -6,7 +6,7 @@ namespace FenviLix.Models
 {
     public class EndpointSet
     {
-        public string UpdloadFile { get; set; }
+        public string UploadFile { get; set; }
         public string TableName { get; set; }
         public string PrimaryKey { get; set; }
         public string GetRecord { get; set; }
@@ -21,15 +21,15 @@ namespace FenviLix.Models
     {
         public static readonly Dictionary<string, EndpointSet> Modules = new()
         {
-            ["contracts"] = new EndpointSet { UpdloadFile = "/CSSAPI/v2/Contracts/UploadFile", TableName = "tblContracts", PrimaryKey = "Contract_ID",
+            ["contracts"] = new EndpointSet { UploadFile = "/CSSAPI/v2/Contracts/UploadFile", TableName = "tblContracts", PrimaryKey = "Contract_ID",
                 GetRecord = "/CSSAPI/v2/Contracts/Get", FileList = "/CSSAPI/v2/Contracts/Files", DownloadFile = "/CSSAPI/v2/Contracts/DownloadFile" },
-            ["requests"] = new EndpointSet { UpdloadFile = "/CSSAPI/v2/Requests/UploadFile", TableName = "tblContractExternalRequest", PrimaryKey = "RequestID",
+            ["requests"] = new EndpointSet { UploadFile = "/CSSAPI/v2/Requests/UploadFile", TableName = "tblContractExternalRequest", PrimaryKey = "RequestID",
                 GetRecord = "/CSSAPI/v2/vw_ContractExternalRequest/Get", FileList = "/CSSAPI/v2/Requests/Files", DownloadFile = "/CSSAPI/v2/Requests/DownloadFile" },
-            ["solicitations"] = new EndpointSet { UpdloadFile = "/CSSAPI/v2/Solicitations/UploadFile", TableName = "tblSolicitations", PrimaryKey = "SolicitationID",
+            ["solicitations"] = new EndpointSet { UploadFile = "/CSSAPI/v2/Solicitations/UploadFile", TableName = "tblSolicitations", PrimaryKey = "SolicitationID",
                 GetRecord = "/CSSAPI/v2/vw_Solicitations_All/Get", FileList = "/CSSAPI/v2/Solicitations/Files", DownloadFile = "/CSSAPI/v2/Solicitations/DownloadFile" },
-            ["purchaseorders"] = new EndpointSet { UpdloadFile = "/CSSAPI/v2/PurchaseOrders/UploadFile", TableName = "tblPurchaseOrders", PrimaryKey = "POID",
+            ["purchaseorders"] = new EndpointSet { UploadFile = "/CSSAPI/v2/PurchaseOrders/UploadFile", TableName = "tblPurchaseOrders", PrimaryKey = "POID",
                 GetRecord = "/CSSAPI/v2/vw_PO_view_sum/Get", FileList = "/CSSAPI/v2/PurchaseOrders/Files", DownloadFile = "/CSSAPI/v2/PurchaseOrders/DownloadFile" },
-            ["employees"] = new EndpointSet { UpdloadFile = "/CSSAPI/v2/Employees/UploadFile", TableName = "tblEmployees", PrimaryKey = "EmployeeID",
+            ["employees"] = new EndpointSet { UploadFile = "/CSSAPI/v2/Employees/UploadFile", TableName = "tblEmployees", PrimaryKey = "EmployeeID",
                 GetRecord = "/CSSAPI/v2/Employees/Get", FileList = "/CSSAPI/v2/Employees/Files", DownloadFile = "/CSSAPI/v2/Employees/DownloadFile" }
         };
     }

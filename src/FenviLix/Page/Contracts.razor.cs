@@ -85,11 +85,6 @@ namespace FenviLix.Page
                               .Select(p => p.Name)
                               .ToList();
 
-            requestFields = typeof(FenviLix.Models.ContractsModel)
-               .GetProperties()
-               .Select(p => p.Name)
-               .ToList();
-
             // Columns skip properties marked HiddenInGrid; the caption falls back to the property
             // name and the width to "150". For example, a property Contract_ID with no attributes
             // becomes ("Contract_ID", "Contract_ID", "150").

@@ -144,7 +144,7 @@ namespace FenviLix.Page
         {
             var set = Endpoints;
             await using var stream = e.File.OpenReadStream(long.MaxValue);
-            await form.UploadFileAsync(e.File.Name, stream, set.UpdloadFile, Id, AppState.EmpID, set.PrimaryKey, ModuleType);
+            await form.UploadFileAsync(e.File.Name, stream, set.UploadFile, Id, AppState.EmpID, set.PrimaryKey, ModuleType);
             files = await form.FetchFileValuesAsync(set.FileList, new { RegisterId = Id });
         }
     }

@@ -400,7 +400,7 @@ namespace FenviLix.Page
             if (!EndpointRegistry.Modules.TryGetValue(normalizedArea, out var endpointSet))
                 return string.Empty;
 
-            return endpointSet.UpdloadFile;
+            return endpointSet.UploadFile;
         }
 
         private string NormalizeAreaKey(string area)

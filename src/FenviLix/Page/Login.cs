@@ -15,7 +15,7 @@ using FenviLix.Views;
 
 namespace FenviLix.Page
 {
-    [Microsoft.AspNetCore.Components.Layout(typeof(FenviLix.Shared.EmptyLayaout))]
+    [Microsoft.AspNetCore.Components.Layout(typeof(FenviLix.Shared.EmptyLayout))]
     [Microsoft.AspNetCore.Components.Route("/login")]
     public class Login : ComponentBase
     {
@@ -165,7 +165,7 @@ namespace FenviLix.Page
                     form.OpenElement(94, "div");
                     form.AddAttribute(95, "class", "form-group");
                     form.OpenComponent<SfTextBox>(96);
-                    form.AddComponentParameter(97, "Created", EventCallback.Factory.Create<object>(this, AddUr2lIcon));
+                    form.AddComponentParameter(97, "Created", EventCallback.Factory.Create<object>(this, AddUrl2Icon));
                     form.AddComponentParameter(98, "Placeholder", "Contract Insight URL");
                     form.AddComponentParameter(99, "FloatLabelType", FloatLabelType.Auto);
                     form.AddComponentParameter(100, "Value", loginModel.Url);
@@ -313,7 +313,6 @@ namespace FenviLix.Page
 
         async Task SubmitSSO()
         {
-            var trimeedurl = loginModel.Url;
             ModalPopup popup = new ModalPopup(loginModel.Url, NavManager);
             PopupService.ShowPopup(popup);
         }
@@ -360,7 +359,7 @@ namespace FenviLix.Page
             await this.TxtUrl.AddIconAsync("prepend", "LoginUrl-icon");
             iconUrl = true;
         }
-        private async void AddUr2lIcon()
+        private async void AddUrl2Icon()
         {
             await this.TxtUrl2.AddIconAsync("prepend", "LoginUrl-icon");
             iconUrl = true;
