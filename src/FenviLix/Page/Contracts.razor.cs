@@ -62,7 +62,7 @@ namespace FenviLix.Page
             {
                 __builder.OpenComponent<FenviLix.Components.UI.AppContainer>(3);
                 __builder.AddAttribute(4, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 => {
-                    __builder2.OpenComponent<FenviLix.Components.UI.DynmicGrid>(5);
+                    __builder2.OpenComponent<FenviLix.Components.UI.DynamicGrid>(5);
                     __builder2.AddComponentParameter(6, "Fields", requestFields);
                     __builder2.AddComponentParameter(7, "Headers", headers);
                     __builder2.AddComponentParameter(8, "ModuleType", "contracts");

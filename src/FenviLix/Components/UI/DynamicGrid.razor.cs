@@ -35,7 +35,7 @@ namespace FenviLix.Components.UI
     /// and the fetch and permission calls. This class adds only parameters, layout and row handling
     /// on top of them.
     /// </summary>
-    public class DynmicGrid : DynamicGrid
+    public class DynamicGrid : global::DynamicGrid
     {
         //Data
         [Parameter] public List<string> Fields { get; set; }
