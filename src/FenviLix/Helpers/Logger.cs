@@ -35,9 +35,8 @@ namespace FenviLix.Helpers
             {
                 string filePath = await GetLogFilePathAsync();
 
-                string fileName = filePath;
                 string content = $"{DateTime.Now:yyyy-MM-dd HH:mm:ss} - {message}{Environment.NewLine}";
-                await System.IO.File.AppendAllTextAsync(fileName, content);
+                await System.IO.File.AppendAllTextAsync(filePath, content);
             }
             catch (Exception ex)
             {
