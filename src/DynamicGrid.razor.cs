@@ -1,6 +1,6 @@
 /*
  * Loads every row from a back-end endpoint into a grid of string-valued dynamic records, and looks
- * up one employee's rights on one record. FetchDataAsync2 first calls FetchSummaryAsync for a row
+ * up one employee's rights on one record. FetchDataAsync first calls FetchSummaryAsync for a row
  * count. It then posts page requests of 1000 rows, flattens each value to a string and appends it
  * to Data. Data, Columns, TotalRecords, LoadedRecords and IsGridVisible are replaced or updated as
  * loading goes on, with a re-render after each page. GetRecordPermissionAsync is independent and
@@ -37,7 +37,7 @@ public class DynamicGrid : ComponentBase
     /// Resets all loaded state, then pages until one of these happens: an empty page, a short page,
     /// a non-array reply, an exception, or the 101st request. This caps a load at 101,000 rows.
     /// </summary>
-    public async Task FetchDataAsync2(List<string> fieldNames, string endpoint)
+    public async Task FetchDataAsync(List<string> fieldNames, string endpoint)
     {
         try
         {

@@ -146,12 +146,10 @@ namespace FenviLix.Components
                 // result can be an empty string, for instance when MakeNumeric finds no digits;
                 // the row is still written with an empty first field.
                 var result = this.ParseFileName(file, parseOptions);
-                var fileName = System.IO.Path.GetFileNameWithoutExtension(file); // "My-Report_2024"
-                var filePath = file;
 
                 // Both fields are wrapped in double quotes, so a comma inside a file name or path
                 // stays within its field instead of starting a new column.
-                lines.Add($"\"{result}\",\"{filePath}\"");
+                lines.Add($"\"{result}\",\"{file}\"");
             }
 
             // The folder comes from MyDocuments and the name is fixed, so every run targets the

@@ -68,7 +68,7 @@ namespace FenviLix.Components.UI
             {
                     // Awaited before the shadow fields are added, because those steps read the
                     // rows this call leaves in Data.
-                    await FetchDataAsync2(Fields, EndPoint);
+                    await FetchDataAsync(Fields, EndPoint);
                     if (Data != null)
                     {
                         // Adds parsed copies such as Contract_AmountNum and OpenDateDt beside the
@@ -191,7 +191,7 @@ namespace FenviLix.Components.UI
                 builder.OpenComponent<SfGrid<ExpandoObject>>(42);
                 // Data is the same row list the shadow-field and "N/A" steps change in place, so
                 // the grid shows those changes.
-                builder.AddComponentParameter(43, "DataSource", (IEnumerable<ExpandoObject>)Data);
+                builder.AddComponentParameter(43, "DataSource", Data);
                 builder.AddComponentParameter(44, "AllowPaging", true);
                 builder.AddComponentParameter(45, "AllowSorting", true);
                 builder.AddComponentParameter(46, "AllowExcelExport", true);
@@ -381,9 +381,8 @@ namespace FenviLix.Components.UI
             // Runs on each row selection. It finds the key value, checks view permission for it,
             // then works out a contract type and a title and navigates to the detail route. Each
             // step that cannot find the key only writes a console message and stays on the page.
-            var selectedData = args.Data;
             // Grid rows are ExpandoObject instances, which support this dictionary cast.
-            var row = selectedData as IDictionary<string, object>;
+            var row = args.Data as IDictionary<string, object>;
 
 
             if (row != null )
@@ -508,11 +507,11 @@ namespace FenviLix.Components.UI
             var columns = await Grid.GetColumnsAsync();
 
             // Apply replacement per row
-            foreach (var ex in Data)
+            foreach (var item in Data)
             {
                 // Each ExpandoObject row is changed through its dictionary view, and the change
                 // lands in the same list the grid uses.
-                if (ex is IDictionary<string, object> row)
+                if (item is IDictionary<string, object> row)
                 {
                     foreach (var gridCol in columns)
                     {
