@@ -75,7 +75,7 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
         cut.InvokeAsync(() => cut.Find(selector).ClickAsync(new MouseEventArgs()));
 
     // Picks the files in the CSV tool, sets the options and presses Create CSV; returns FileList.csv's lines.
-    async Task<string[]> RunTool(IRenderedComponent<CSVForm___Copy> tool, params string[] files)
+    async Task<string[]> RunTool(IRenderedComponent<CsvTool> tool, params string[] files)
     {
         Environment.SetEnvironmentVariable("FENVILIX_PICK_FILES", string.Join(':', files));
         CssApiServer.StartApp();
@@ -97,7 +97,7 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
     public async Task Csv_tool_writes_a_lookup_and_path_line_per_picked_file_and_shows_the_toast()
     {
         using var ctx = Context();
-        var tool = ctx.Render<CSVForm___Copy>();
+        var tool = ctx.Render<CsvTool>();
         await Click(tool, "button.e-primarymassive");
         Assert.False(File.Exists(FileList));
 
@@ -115,7 +115,7 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
     public async Task Csv_tool_lookup_radios_extensions_text_after_and_trim_reach_the_file_name_rules()
     {
         using var ctx = Context();
-        var tool = ctx.Render<CSVForm___Copy>();
+        var tool = ctx.Render<CsvTool>();
         var file = MakeFile("Inv 0042 - Final.pdf");
         Assert.Equal("\"Inv 0042 - Final.pdf\"", (await RunTool(tool, file))[1].Split(',')[0]);
         Input(tool, "folder name").Change("on");
@@ -134,7 +134,7 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
     public async Task Csv_tool_last_occurrence_make_numeric_and_padding_shape_the_lookup()
     {
         using var ctx = Context();
-        var tool = ctx.Render<CSVForm___Copy>();
+        var tool = ctx.Render<CsvTool>();
         var file = MakeFile("Inv_2024_00042.pdf");
         Input(tool, "Ignore File Extensions").Change(true);
         Input(tool, "Use Text After").Change(true);
@@ -170,7 +170,7 @@ public class CsvTests : IClassFixture<CssApiServer>, IDisposable
     {
         var (state, api) = await server.SignIn();
         using var ctx = Context(state, api);
-        var tool = ctx.Render<CSVForm___Copy>();
+        var tool = ctx.Render<CsvTool>();
         Input(tool, "Make numeric").Change(true);
         var files = new[] { MakeFile("Contract 1001.pdf"), MakeFile("Contract 1002.pdf") };
         await RunTool(tool, files);

@@ -32,7 +32,7 @@ namespace FenviLix.Components
     /// button leaves for /FileUpload.
     /// </summary>
     [Route("/CSVForm2")]
-    public class CSVForm___Copy : ComponentBase
+    public class CsvTool : ComponentBase
     {
 
         /// <summary>
@@ -548,11 +548,11 @@ namespace FenviLix.Components
                             // two-way to lookupInFolder. The separate onchange callback also
                             // forwards the raw event to onChange under a key, which is how the
                             // choice reaches parseOptions.
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfRadioButton_0(__builder5, 38, 39, "Look up value is in the folder name", 40, "lookup", 41, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "LookupInFolder"); }), 42, lookupInFolder, 43, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => lookupInFolder = __value, lookupInFolder)), 44, () => lookupInFolder);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfRadioButton_0(__builder5, 38, 39, "Look up value is in the folder name", 40, "lookup", 41, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "LookupInFolder"); }), 42, lookupInFolder, 43, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => lookupInFolder = __value, lookupInFolder)), 44, () => lookupInFolder);
                             __builder5.AddMarkupContent(45, "\r\n\r\n\r\n                                    ");
                             // Sharing the Name "lookup" with the radio above puts both in one
                             // group, so choosing one clears the other in the browser.
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfRadioButton_1(__builder5, 46, 47, "Look up value is in the file name", 48, "lookup", 49, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "LookupInFile"); }), 50, lookupInFile, 51, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => lookupInFile = __value, lookupInFile)), 52, () => lookupInFile);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfRadioButton_1(__builder5, 46, 47, "Look up value is in the file name", 48, "lookup", 49, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "LookupInFile"); }), 50, lookupInFile, 51, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => lookupInFile = __value, lookupInFile)), 52, () => lookupInFile);
                             __builder5.CloseElement();
                             __builder5.AddMarkupContent(53, "\r\n                            \r\n\r\n                            \r\n                            ");
                             __builder5.AddMarkupContent(54, "<div class=\"massimportform-label\">Parse Options</div>\r\n                            ");
@@ -567,12 +567,12 @@ namespace FenviLix.Components
                             // Checked, CheckedChanged and CheckedExpression bind the box to
                             // ignoreExtensions. The onchange callback forwards the event to
                             // onChange as "IgnoreExtensions".
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfCheckBox_2(__builder5, 63, 64, "Ignore File Extensions", 65, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "IgnoreExtensions"); }), 66, ignoreExtensions, 67, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ignoreExtensions = __value, ignoreExtensions)), 68, () => ignoreExtensions);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfCheckBox_2(__builder5, 63, 64, "Ignore File Extensions", 65, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "IgnoreExtensions"); }), 66, ignoreExtensions, 67, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => ignoreExtensions = __value, ignoreExtensions)), 68, () => ignoreExtensions);
                             __builder5.CloseElement();
                             __builder5.AddMarkupContent(69, "\r\n                                        ");
                             __builder5.OpenElement(70, "div");
                             __builder5.AddAttribute(71, "class", "massimportform-checkbox-placeholder");
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfCheckBox_3(__builder5, 72, 73, "Use RegEx", 74, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "UseRegex"); }), 75, useRegex, 76, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => useRegex = __value, useRegex)), 77, () => useRegex);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfCheckBox_3(__builder5, 72, 73, "Use RegEx", 74, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "UseRegex"); }), 75, useRegex, 76, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => useRegex = __value, useRegex)), 77, () => useRegex);
                             __builder5.CloseElement();
                             __builder5.CloseElement();
                             __builder5.AddMarkupContent(78, "\r\n                                    ");
@@ -582,7 +582,7 @@ namespace FenviLix.Components
                             __builder5.AddAttribute(82, "class", "massimportform-checkbox-placeholder");
                             // The box binds to useTextBefore, and its onchange forwards to
                             // onChange as "UseTextBefore", which sets parseOptions.UseTextBefore.
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfCheckBox_4(__builder5, 83, 84, "Use Text Before", 85, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "UseTextBefore"); }), 86, useTextBefore, 87, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => useTextBefore = __value, useTextBefore)), 88, () => useTextBefore);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfCheckBox_4(__builder5, 83, 84, "Use Text Before", 85, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "UseTextBefore"); }), 86, useTextBefore, 87, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => useTextBefore = __value, useTextBefore)), 88, () => useTextBefore);
                             __builder5.AddMarkupContent(89, "\r\n                                            ");
                             // Typed text is stored in textBefore through the binding and, via
                             // onChange with "TextBefore", in parseOptions.TextBefore. The cut step
@@ -599,7 +599,7 @@ namespace FenviLix.Components
                             __builder5.AddMarkupContent(97, "\r\n                                        ");
                             __builder5.OpenElement(98, "div");
                             __builder5.AddAttribute(99, "class", "massimportform-checkbox-placeholder");
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfCheckBox_5(__builder5, 100, 101, "Use Text After", 102, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "UseTextAfter"); }), 102, useTextAfter, 103, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => useTextAfter = __value, useTextAfter)), 104, () => useTextAfter);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfCheckBox_5(__builder5, 100, 101, "Use Text After", 102, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "UseTextAfter"); }), 102, useTextAfter, 103, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => useTextAfter = __value, useTextAfter)), 104, () => useTextAfter);
                             __builder5.AddMarkupContent(105, "\r\n                                            ");
                             // Mirrors the Before box: the binding feeds textAfter, and onchange
                             // feeds parseOptions.TextAfter through the "TextAfter" key.
@@ -620,12 +620,12 @@ namespace FenviLix.Components
                             __builder5.AddAttribute(117, "class", "massimportform-radio-placeholder small");
                             // The two occurrence radios share the Name "occurrence", so at most
                             // one is selected.
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfRadioButton_6(__builder5, 118, 119, "First Occurrence", 120, "occurrence", 121, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "FirstOccurrence"); }), 122, firstOccurrence, 123, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => firstOccurrence = __value, firstOccurrence)), 124, () => firstOccurrence);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfRadioButton_6(__builder5, 118, 119, "First Occurrence", 120, "occurrence", 121, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "FirstOccurrence"); }), 122, firstOccurrence, 123, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => firstOccurrence = __value, firstOccurrence)), 124, () => firstOccurrence);
                             __builder5.CloseElement();
                             __builder5.AddMarkupContent(125, "\r\n                                        ");
                             __builder5.OpenElement(126, "div");
                             __builder5.AddAttribute(127, "class", "massimportform-radio-placeholder small");
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfRadioButton_7(__builder5, 128, 129, "Last Occurrence", 130, "occurrence", 131, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "LastOccurrence"); }), 132, lastOccurrence, 133, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => lastOccurrence = __value, lastOccurrence)), 134, () => lastOccurrence);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfRadioButton_7(__builder5, 128, 129, "Last Occurrence", 130, "occurrence", 131, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "LastOccurrence"); }), 132, lastOccurrence, 133, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => lastOccurrence = __value, lastOccurrence)), 134, () => lastOccurrence);
                             __builder5.CloseElement();
                             __builder5.CloseElement();
                             __builder5.CloseElement();
@@ -638,7 +638,7 @@ namespace FenviLix.Components
                             __builder5.AddAttribute(140, "class", "massimportform-checkbox-placeholder");
                             // Bound to processSubFolders, and its event goes to onChange with the
                             // key "ProcessSubFolders".
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfCheckBox_8(__builder5, 141, 142, "Process Sub Folders", 143, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "ProcessSubFolders"); }), 144, processSubFolders, 145, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => processSubFolders = __value, processSubFolders)), 146, () => processSubFolders);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfCheckBox_8(__builder5, 141, 142, "Process Sub Folders", 143, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "ProcessSubFolders"); }), 144, processSubFolders, 145, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => processSubFolders = __value, processSubFolders)), 146, () => processSubFolders);
                             __builder5.CloseElement();
                             __builder5.CloseElement();
                             __builder5.AddMarkupContent(147, "\r\n\r\n                            \r\n                            ");
@@ -649,7 +649,7 @@ namespace FenviLix.Components
                             __builder5.AddAttribute(152, "class", "massimportform-checkbox-placeholder");
                             // Bound to trimWhiteSpace, and its event goes to onChange with the key
                             // "TrimWhiteSpace".
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfCheckBox_9(__builder5, 153, 154, "Trim white space", 155, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "TrimWhiteSpace"); }), 156, trimWhiteSpace, 157, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => trimWhiteSpace = __value, trimWhiteSpace)), 158, () => trimWhiteSpace);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfCheckBox_9(__builder5, 153, 154, "Trim white space", 155, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "TrimWhiteSpace"); }), 156, trimWhiteSpace, 157, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => trimWhiteSpace = __value, trimWhiteSpace)), 158, () => trimWhiteSpace);
                             __builder5.CloseElement();
                             __builder5.AddMarkupContent(159, "\r\n                                ");
                             __builder5.OpenElement(160, "div");
@@ -657,7 +657,7 @@ namespace FenviLix.Components
                             // Bound to makeNumeric, and its event goes to onChange as
                             // "MakeNumeric", which sets parseOptions.MakeNumeric for the digit
                             // step.
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfCheckBox_10(__builder5, 162, 163, "Make numeric (Remove leading zero)", 164, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "MakeNumeric"); }), 165, makeNumeric, 166, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => makeNumeric = __value, makeNumeric)), 167, () => makeNumeric);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfCheckBox_10(__builder5, 162, 163, "Make numeric (Remove leading zero)", 164, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "MakeNumeric"); }), 165, makeNumeric, 166, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => makeNumeric = __value, makeNumeric)), 167, () => makeNumeric);
                             __builder5.CloseElement();
                             __builder5.CloseElement();
                             __builder5.AddMarkupContent(168, "\r\n\r\n                            \r\n                            ");
@@ -669,9 +669,9 @@ namespace FenviLix.Components
                             // Beginning and End share the group "paddingPosition". Beginning
                             // starts selected, and choosing one clears the other's flag in
                             // parseOptions.
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfRadioButton_11(__builder5, 174, 175, "Beginning", 176, "paddingPosition", 177, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "PaddingBeginning"); }), 178, paddingBeginning, 179, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => paddingBeginning = __value, paddingBeginning)), 180, () => paddingBeginning);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfRadioButton_11(__builder5, 174, 175, "Beginning", 176, "paddingPosition", 177, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "PaddingBeginning"); }), 178, paddingBeginning, 179, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => paddingBeginning = __value, paddingBeginning)), 180, () => paddingBeginning);
                             __builder5.AddMarkupContent(181, "\r\n                                    ");
-                            global::__Blazor.FenviLix.Components.CSVForm___Copy.TypeInference.CreateSfRadioButton_12(__builder5, 182, 183, "End", 184, "paddingPosition", 185, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "PaddingEnd"); }), 186, paddingEnd, 187, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => paddingEnd = __value, paddingEnd)), 188, () => paddingEnd);
+                            global::__Blazor.FenviLix.Components.CsvTool.TypeInference.CreateSfRadioButton_12(__builder5, 182, 183, "End", 184, "paddingPosition", 185, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Microsoft.AspNetCore.Components.ChangeEventArgs>(this, (args) => { onChange(args, "PaddingEnd"); }), 186, paddingEnd, 187, global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<bool>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => paddingEnd = __value, paddingEnd)), 188, () => paddingEnd);
                             __builder5.CloseElement();
                             __builder5.AddMarkupContent(189, "\r\n                                ");
                             __builder5.OpenElement(190, "div");
@@ -736,7 +736,7 @@ namespace FenviLix.Components
         }
     }
 }
-namespace __Blazor.FenviLix.Components.CSVForm___Copy
+namespace __Blazor.FenviLix.Components.CsvTool
 {
     #pragma warning disable 1591
     /// <summary>
