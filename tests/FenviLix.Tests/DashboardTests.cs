@@ -55,7 +55,7 @@ public class DashboardTests : IClassFixture<CssApiServer>
         using var ctx = new BunitContext();
         CssApiServer.AddServices(ctx, state);
         ctx.Services.AddSingleton(api);
-        var page = ctx.Render<DashboardCopy>();
+        var page = ctx.Render<Dashboard>();
         Assert.Contains("Loading summary cards...", page.Markup);
         page.WaitForAssertion(() => Assert.Equal(6, page.FindAll(".dashboard-card2").Count), TimeSpan.FromSeconds(15));
 

@@ -24,7 +24,7 @@ using System.IO;
 namespace FenviLix.Page
 {
     [Route("/dashboardCopy")]
-    public partial class DashboardCopy : ComponentBase
+    public partial class Dashboard : ComponentBase
     {
         /// <summary>
         /// Single breadcrumb pointing back at this page.
