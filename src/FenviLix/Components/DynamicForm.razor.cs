@@ -356,11 +356,11 @@ namespace FenviLix.Components
                 }
 
                 // fallback
-                var all2 = await response.Content.ReadAsByteArrayAsync();
+                var rawBytes = await response.Content.ReadAsByteArrayAsync();
                 // Anything unmatched is returned as is, including multipart replies the parser
                 // could not handle; unknown.bin and application/octet-stream stand in for a
                 // missing name or type.
-                return new FileDownload { Bytes = all2, FileName = fileName ?? "unknown.bin", ContentType = ct ?? "application/octet-stream" };
+                return new FileDownload { Bytes = rawBytes, FileName = fileName ?? "unknown.bin", ContentType = ct ?? "application/octet-stream" };
             }
             catch (Exception ex)
             {

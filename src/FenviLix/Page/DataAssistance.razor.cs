@@ -56,7 +56,7 @@ namespace FenviLix.Page
         /// <summary>
         /// Passed unchanged to DynamicMenu for every permission request.
         /// </summary>
-        private string endpoints = "/CSSAPI/v2/SP/CB4995B4-CAD5-4B4F-8D71-93EAF96CE1BB/Exec";
+        private string permissionsEndpoint = "/CSSAPI/v2/SP/CB4995B4-CAD5-4B4F-8D71-93EAF96CE1BB/Exec";
 
         /// <summary>
         /// Single breadcrumb handed to the SectionHeader.
@@ -439,7 +439,7 @@ namespace FenviLix.Page
 
                 // Each request carries the employee ID and the current table name as its two
                 // parameters.
-                var response = await dynamicMenu.FetchPermissionsValuesAsync(endpoints, apiRequest);
+                var response = await dynamicMenu.FetchPermissionsValuesAsync(permissionsEndpoint, apiRequest);
                 // The CanAdd value is turned into text and parsed as a boolean. "True" or "false"
                 // in any letter case parses, but a value such as 1 does not.
                 if (response != null && response.TryGetValue("CanAdd", out var val) &&
