@@ -6,7 +6,7 @@
  * refreshes the grid after removing files. Per-table filter rules stored as query-builder JSON
  * become MetaFilterRequest objects through ToMetaFilter, which accepts several JSON shapes before
  * flattening the root rules into API operator codes and comma-joined values. Table selection is
- * held twice, as API names in selectedIds and as entity objects in selectedEntityIds, and opening
+ * held twice, as API names in selectedIds and as entity objects in selectedEntities, and opening
  * a job rebuilds the names from the objects.
  */
 using System;
@@ -49,7 +49,7 @@ public partial class BackupManager : ComponentBase
     private List<EntityItem> Filtered = new();
     /// <summary>
     /// API names of the chosen tables; ValidateJob requires at least one, and OpenJobOnConfigPage
-    /// rebuilds this list from selectedEntityIds.
+    /// rebuilds this list from selectedEntities.
     /// </summary>
     private List<string> selectedIds = new List<string>();
     private string selectedBackupFolder = string.Empty;
@@ -79,7 +79,7 @@ public partial class BackupManager : ComponentBase
     /// Entity objects behind the table selection; their EntityNameForAPI values are the keys used
     /// to look up saved filters.
     /// </summary>
-    private List<EntityItem> selectedEntityIds { get; set; } = new();
+    private List<EntityItem> selectedEntities { get; set; } = new();
     private string selectedPath = string.Empty;
     private string DynamicTitle = "Backup Settings";
     private List<BackupSettings> BackupGridview = new();
@@ -261,10 +261,10 @@ public partial class BackupManager : ComponentBase
         if (_savedFilters == null || _savedFilters.Count == 0)
             return result;
 
-        if (selectedEntityIds == null || selectedEntityIds.Count == 0)
+        if (selectedEntities == null || selectedEntities.Count == 0)
             return result;
 
-        foreach (var e in selectedEntityIds)
+        foreach (var e in selectedEntities)
         {
             // Selected items that are null or have no API name cannot be matched to a saved filter
             // and are passed over.
@@ -487,7 +487,7 @@ public partial class BackupManager : ComponentBase
             // filters are shown and saved with it.
             await ClearQueryBuilderAsync();
             // Selection state is read after this load; the filtering steps below work on whatever
-            // it leaves in selectedBackUpIds and selectedEntityIds.
+            // it leaves in selectedBackUpIds and selectedEntities.
             await LoadJobSettings(id);
 
             // STEP 1 — BackUpTypes
@@ -510,7 +510,7 @@ public partial class BackupManager : ComponentBase
 
             // Table names are rebuilt from the entity objects, with duplicates that differ only by
             // case collapsed into one.
-            selectedIds = selectedEntityIds
+            selectedIds = selectedEntities
                 .Select(e => e.EntityNameForAPI)
                 .Distinct(StringComparer.OrdinalIgnoreCase)
                 .ToList();
@@ -631,7 +631,7 @@ public partial class BackupManager : ComponentBase
         // Selections
         selectedIds = new List<string>();
         SelectedEntityObjects?.Clear();
-        selectedEntityIds = new List<EntityItem>();
+        selectedEntities = new List<EntityItem>();
         selectedBackUpIds = Array.Empty<string>();
         selectedBackupFolder = string.Empty;
         selectedEntityIDropdown = null;

@@ -43,7 +43,7 @@ namespace FenviLix.Page
         /// True when either selection shape holds at least one item; a null list counts as empty
         /// because a lifted comparison with null yields false.
         /// </summary>
-        private bool HasSelection => (selectedIds?.Count > 0) || (selectedEntityIds?.Count > 0);
+        private bool HasSelection => (selectedIds?.Count > 0) || (selectedEntities?.Count > 0);
 
         // Cierra el modal de éxito
         private void CloseSuccessDialog()
@@ -342,7 +342,7 @@ namespace FenviLix.Page
         /// </summary>
         private void SyncIdsFromObjects()
         {
-            selectedIds = (selectedEntityIds ?? new())
+            selectedIds = (selectedEntities ?? new())
                 .Where(e => !string.IsNullOrWhiteSpace(e?.EntityNameForAPI))
                 .Select(e => e.EntityNameForAPI)
                 .Distinct(StringComparer.OrdinalIgnoreCase)
@@ -357,13 +357,13 @@ namespace FenviLix.Page
         {
             if (entities is null || entities.Count == 0)
             {
-                selectedEntityIds = new();
+                selectedEntities = new();
                 return;
             }
 
             var set = new HashSet<string>(selectedIds ?? new(), StringComparer.OrdinalIgnoreCase);
 
-            selectedEntityIds = entities
+            selectedEntities = entities
                 .Where(e => !string.IsNullOrWhiteSpace(e.EntityNameForAPI)
                          && set.Contains(e.EntityNameForAPI))
                 .Select(e => new EntityItem
@@ -586,7 +586,7 @@ namespace FenviLix.Page
         }
         /// <summary>
         /// Tables come from the first non-empty source: the config, then the form's selection
-        /// objects, then selectedEntityIds. A source is used even if all its API names are blank,
+        /// objects, then selectedEntities. A source is used even if all its API names are blank,
         /// which leaves the payload empty.
         /// </summary>
         private List<object> BuildEntitiesPayload(BackupScheduleSettings cfg)
@@ -610,10 +610,10 @@ namespace FenviLix.Page
                        .Select(e => (e.EntityName, e.EntityNameForAPI))
                 );
             }
-            else if (selectedEntityIds is not null && selectedEntityIds.Count > 0)
+            else if (selectedEntities is not null && selectedEntities.Count > 0)
             {
                 baseItems.AddRange(
-                    selectedEntityIds
+                    selectedEntities
                        .Where(e => !string.IsNullOrWhiteSpace(e?.EntityNameForAPI))
                        .Select(e => (e.EntityName, e.EntityNameForAPI))
                 );

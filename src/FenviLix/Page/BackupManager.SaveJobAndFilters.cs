@@ -196,7 +196,7 @@ namespace FenviLix.Page
             if (!filtersOnly)
             {
                 JobName = string.Empty;
-                selectedEntityIds = new List<EntityItem>();
+                selectedEntities = new List<EntityItem>();
                 selectedIds = new List<string>();
                 selectedDays = new List<string>();
                 selectedMonths = new List<string>();
@@ -218,7 +218,7 @@ namespace FenviLix.Page
             else
             {
                 JobName = string.Empty;
-                selectedEntityIds = new List<EntityItem>();
+                selectedEntities = new List<EntityItem>();
                 selectedIds = new List<string>();
                 selectedDays = new List<string>();
                 selectedMonths = new List<string>();

@@ -65,7 +65,7 @@ public partial class BackupManager : ComponentBase
         JobName = settings.Name;
 
         // Llenar propiedades de la UI
-        selectedEntityIds = settings.Entities ?? new();
+        selectedEntities = settings.Entities ?? new();
         SelectedFrequencies = settings.Frequency;
         SelectedTime = settings.Time;
         selectedDays = settings.Days ?? new();
@@ -92,7 +92,7 @@ public partial class BackupManager : ComponentBase
         _savedFilters = settings.Filters;
 
         // Derivar Ids del multiSelectSource
-        selectedIds = selectedEntityIds
+        selectedIds = selectedEntities
             .Where(e => !string.IsNullOrWhiteSpace(e?.EntityNameForAPI))
             .Select(e => e.EntityNameForAPI)
             .Distinct(StringComparer.OrdinalIgnoreCase)
@@ -162,7 +162,7 @@ public partial class BackupManager : ComponentBase
         // Validar que Automatic esté activo antes de programar
         if (isChecked == true && !string.IsNullOrEmpty(SelectedFrequencies))
         {
-            if (SelectedTime is not null && selectedEntityIds is not null && selectedEntityIds.Any())
+            if (SelectedTime is not null && selectedEntities is not null && selectedEntities.Any())
             {
                 await ScheduleJob();
                 StatusMessage = "Job successfully scheduled.";
@@ -200,7 +200,7 @@ public partial class BackupManager : ComponentBase
 
             if (settings is not null)
             {
-                selectedEntityIds = settings.Entities ?? new List<EntityItem>();
+                selectedEntities = settings.Entities ?? new List<EntityItem>();
                 SelectedFrequencies = settings.Frequency;
                 SelectedTime = settings.Time;
                 selectedDays = settings.Days ?? new List<string>();
