@@ -53,7 +53,7 @@ public partial class BackupManager : ComponentBase
     /// </summary>
     private List<string> selectedIds = new List<string>();
     private string selectedBackupFolder = string.Empty;
-    private List<BackupType> LocalData = new();
+    private List<BackupType> BackupTypeOptions = new();
     private readonly string[] TabTitles = { "Save Backup Job List", "Backup Settings", "Logs" };
     private List<string> availableMonths = new()
     {
@@ -492,11 +492,12 @@ public partial class BackupManager : ComponentBase
 
             // STEP 1 — BackUpTypes
             var allowed = new HashSet<string>(
-                LocalData.Select(x => x.Code),
+                BackupTypeOptions.Select(x => x.Code),
                 StringComparer.Ordinal
             );
 
-            // Backup-type codes not present in LocalData are dropped, along with exact duplicates.
+            // Backup-type codes not present in BackupTypeOptions are dropped, along with exact
+            // duplicates.
             selectedBackUpIds = (selectedBackUpIds ?? Array.Empty<string>())
                 .Where(v => allowed.Contains(v))
                 .Distinct(StringComparer.Ordinal)

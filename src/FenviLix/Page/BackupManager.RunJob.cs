@@ -386,7 +386,7 @@ namespace FenviLix.Page
                 await LoadEntitiesAndViews();
                 await LoadBackupGridview();
                 await LoadBackupHistory();
-                LocalData = new List<BackupType>
+                BackupTypeOptions = new List<BackupType>
                 {
                     new BackupType { Text = RunAuto, Code = RunAuto },
                     new BackupType { Text = RunManual, Code = RunManual }

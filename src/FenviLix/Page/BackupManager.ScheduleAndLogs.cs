@@ -500,7 +500,7 @@ public partial class BackupManager : ComponentBase
     private void BuildBackupTypeOptions()
     {
         // Automatic is listed first; each option uses the same constant for its code and its text.
-        LocalData = new List<BackupType>
+        BackupTypeOptions = new List<BackupType>
     {
         new() { Code = RunAuto,   Text = RunAuto },
         new() { Code = RunManual, Text = RunManual }

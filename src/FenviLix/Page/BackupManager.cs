@@ -557,20 +557,20 @@ public partial class BackupManager : ComponentBase
                                     // throw an InvalidCastException.
                                     __builder7.AddAttribute(252, "Template", (RenderFragment<object>)((context) => (__builder8) =>
                                     {
-                                        var file = (BackupSettings)context;
+                                        var job = (BackupSettings)context;
                                         // A row counts as busy when its JobId equals
                                         // downloadingId. At most one row is busy at a time, and
                                         // setting downloadingId to a job's id marks exactly that
                                         // row.
-                                        var isDownloading = downloadingId == file.JobId;
+                                        var isDownloading = downloadingId == job.JobId;
                                         __builder8.OpenElement(253, "button");
                                         __builder8.AddAttribute(254, "style", "background-color:#0070C0");
                                         __builder8.AddAttribute(255, "class", "btn btn-primary2");
-                                        // The lambda captures this row's file, so each button
+                                        // The lambda captures this row's job, so each button
                                         // opens its own job. The handler is named for the config
                                         // page, so this button hands the job to
                                         // OpenJobOnConfigPage and does not run the job directly.
-                                        __builder8.AddAttribute(256, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => OpenJobOnConfigPage(file)));
+                                        __builder8.AddAttribute(256, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => OpenJobOnConfigPage(job)));
                                         // While the row is busy the button is disabled, which
                                         // prevents a second click on the same job, and a spinner
                                         // replaces the icon. Other rows stay clickable.
@@ -597,14 +597,14 @@ public partial class BackupManager : ComponentBase
                                     // Run Job, so a busy row cannot be deleted either.
                                     __builder7.AddAttribute(266, "Template", (RenderFragment<object>)((context) => (__builder8) =>
                                     {
-                                        var file = (BackupSettings)context;
-                                        var isDownloading = downloadingId == file.JobId;
+                                        var job = (BackupSettings)context;
+                                        var isDownloading = downloadingId == job.JobId;
                                         __builder8.OpenElement(267, "button");
                                         __builder8.AddAttribute(268, "class", "btn btn-primary2");
                                         // Clicking only calls OpenDeleteConfirmation with this
                                         // row's job; removal waits for the Yes button in the
                                         // confirmation dialog.
-                                        __builder8.AddAttribute(269, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => OpenDeleteConfirmation(file)));
+                                        __builder8.AddAttribute(269, "onclick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => OpenDeleteConfirmation(job)));
                                         __builder8.AddAttribute(270, "disabled", isDownloading);
                                         if (isDownloading)
                                         {
@@ -720,7 +720,7 @@ public partial class BackupManager : ComponentBase
                         __builder5.OpenElement(327, "div");
                         __builder5.AddAttribute(328, "style", "flex:1 1 auto;");
                         __builder5.AddMarkupContent(329, "<label class=\"form-label\"><span class=\"required\">*</span> Backup Method\r\n                                    </label>\r\n\r\n                                    ");
-                        // Backup method picker: a checkbox multiselect over LocalData items of the
+                        // Backup method picker: a checkbox multiselect over BackupTypeOptions items of the
                         // nested BackupType, with a string array as its value.
                         __builder5.OpenComponent<global::Syncfusion.Blazor.DropDowns.SfMultiSelect<string[], global::FenviLix.Page.BackupManager.BackupType>>(330);
                         __builder5.AddComponentParameter(331, "Mode", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Syncfusion.Blazor.DropDowns.VisualMode>(Syncfusion.Blazor.DropDowns.VisualMode.CheckBox));
@@ -729,7 +729,7 @@ public partial class BackupManager : ComponentBase
                         // one method and must untick it before choosing another.
                         __builder5.AddComponentParameter(332, "MaximumSelectionLength", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(MaxSelection));
                         __builder5.AddComponentParameter(333, "Width", "250px");
-                        __builder5.AddComponentParameter(334, "DataSource", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IEnumerable<FenviLix.Page.BackupManager.BackupType>>(LocalData));
+                        __builder5.AddComponentParameter(334, "DataSource", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<System.Collections.Generic.IEnumerable<FenviLix.Page.BackupManager.BackupType>>(BackupTypeOptions));
                         __builder5.AddComponentParameter(335, "Value", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string[]>(selectedBackUpIds));
                         __builder5.AddComponentParameter(336, "ValueChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string[]>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string[]>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => selectedBackUpIds = __value, selectedBackUpIds))));
                         __builder5.AddComponentParameter(337, "ValueExpression", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Linq.Expressions.Expression<global::System.Func<string[]>>>(() => selectedBackUpIds));
